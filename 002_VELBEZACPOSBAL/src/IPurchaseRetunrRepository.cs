@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using VELBEZA.CPOS.DAL;
+using VELBEZA.CPOS.DAL.ViewModel;
+
+namespace VELBEZA.CPOS.BAL
+{
+    public interface IPurchaseRetunrRepository
+    {
+        Task<int> InsertPurchaseReturn(PosPurchaseModel poDetails);
+    }
+}

@@ -1,0 +1,6 @@
+namespace VELBEZA.CPOS.DAL.ViewModel
+{
+    class StockOutHeaderModel
+    {
+    }
+}

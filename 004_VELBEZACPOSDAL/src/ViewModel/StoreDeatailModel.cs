@@ -1,0 +1,26 @@
+using VELBEZA.CPOS.DAL.DBHelper;
+using System.Collections.Generic;
+
+namespace VELBEZA.CPOS.DAL.ViewModel
+{
+  public class StoreDeatailModel: Store_Detail_Clone
+    {
+        public StoreDeatailModel()
+        {
+            List<StoreDocumentLibrary> std = new List<StoreDocumentLibrary>();
+            
+        }
+        public bool? IsBlocked { get; set; }
+
+        public bool? AllowStockAdjust { get; set; }
+
+        public List<StoreDocumentLibrary> std { get; set; }
+    }
+    public class StoreDocumentLibrary
+    {
+        public string Sd_StoreCode { get; set; }
+        public int? Sd_Doc_ID { get; set; }
+
+        public string Sd_DocPath { get; set; }
+    }
+}
