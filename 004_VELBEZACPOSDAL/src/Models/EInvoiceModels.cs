@@ -1,0 +1,18 @@
+namespace VELBEZA.CPOS.DAL.Models
+{
+    public class Desc
+    {
+    }
+
+    public class EwbDtls
+    {
+    }
+
+    public class eInvoiceTokenRequestData
+    {
+    }
+
+    public class eInvoiceTokenResponseData
+    {
+    }
+}
