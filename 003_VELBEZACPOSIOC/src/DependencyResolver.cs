@@ -72,7 +72,7 @@ namespace VELBEZA.CPOS.IOC
             builder.Register<CouponCodeMasterRepository>(c => new CouponCodeMasterRepository(c.Resolve<CPOSEntities>()))
                    .As<ICouponCodeMasterRepository>();
 
-            builder.Register<PurchaseOrderApporovalRepository>(c => new PurchaseOrderApporovalRepository(c.Resolve<CPOSEntities>()))
+            builder.Register<PurchaseOrderApporovalRepository>(c => new PurchaseOrderApporovalRepository())
                    .As<IPurchaseOrderApporovalRepository>();
         }
     }

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="VELBEZA.CPOS.API.WebApiApplication" Language="C#" %>
