@@ -444,6 +444,9 @@ namespace VELBEZA.CPOS.DAL.DBHelper
         public DateTime? Store_LiveDate { get; set; }
         public bool? IsSelsalinStore { get; set; }
         public string Store_Area { get; set; }
+        public string Store_SBN { get; set; }
+        public string Store_DrugLice21F { get; set; }
+        public string fssai_no { get; set; }
     }
 
     public class OdooData

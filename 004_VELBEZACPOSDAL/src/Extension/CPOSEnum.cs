@@ -15,6 +15,10 @@ namespace VELBEZA.CPOS.DAL.Extension
         SalesMISReport = 10,
         StorePoDetail = 11,
         PaymentOustanding = 12,
+        XML = 13,
+        sp_num_Rows = 14,
+        Export = 15,
+        PoOrderList = 16,
 
         Report_Daywise_Average_Sale = 37,
 
@@ -40,6 +44,7 @@ namespace VELBEZA.CPOS.DAL.Extension
         Report_Demand_Vs_Supply = 55,
 
         Customer_Wise_Sales_Purchase_Summary = 71,
+        CustomerWiseSalesPurchaseSummary = Customer_Wise_Sales_Purchase_Summary,
 
         Report_Sales_Detail_Summary = 72,
 
@@ -48,6 +53,16 @@ namespace VELBEZA.CPOS.DAL.Extension
         Todayusers = 101,
 
         Return_Policy = 106,
+
+        DebitNote = 87,
+        POSSalesReport = 107,
+        POSPoductWiseSalesReport = 108,
+        DayWiseAveragePenSale = 109,
+        SalesSummary = 110,
+        SalesInvoiceSummarywithBarcode = 111,
+        SalesInvoiceSummarywithoutBarcode = 112,
+        SalesInvoiceLinewise = 113,
+        StoreDeletionList = 114,
     }
 
     public enum DeleteEntityType
@@ -60,7 +75,8 @@ namespace VELBEZA.CPOS.DAL.Extension
 
     public enum MasterDataEnum
     {
-        StoreMaster = 1
+        StoreMaster = 1,
+        StoreName = StoreMaster
     }
 
     public enum POStatus

@@ -13,6 +13,8 @@ namespace VELBEZA.CPOS.DAL.ViewModel
             public object Header { get; set; }
             public List<object> Details { get; set; }
             public List<object> AttachmentDetails { get; set; }
+            public List<object> RejectDetails { get; set; }
+            public List<object> CashBankDetails { get; set; }
         
     }
 

@@ -30,6 +30,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
             public string DueDate { get; set; }
             public string LrNumber { get; set; }
             public string TransporterName { get; set; }
+            public string Active { get; set; }
         }
         public class POSProductWiseSalesFilter
         {

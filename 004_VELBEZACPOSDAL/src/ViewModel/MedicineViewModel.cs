@@ -49,6 +49,9 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public int[] SuggestIds { get; set; }
         public string[] barcodes { get; set; }
         public long? MaterialTypeErpId { get; set; }
+        public int[] StoreCodeId { get; set; }
+        public int[] StoreCtagoryId { get; set; }
+        public string regionMapping { get; set; }
     }
     public class ProductOtherBrand
     {

@@ -111,6 +111,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public decimal? Line2discountsalesrate { get; set; }
         public decimal? Sid_FinalSalesRate { get; set; }
         public decimal? OodoId { get; set; }
+        public string Sid_MnfName { get; set; }
 
     }
     public class OdooSalesInvoiceHeaderVM
@@ -133,6 +134,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public decimal? IGSTTotal { get; set; }
         public string InvoiceRefNo { get; set; }
         public int ERPId { get; set; }
+        public long? Store_Id { get; set; }
 
         public List<OdooSalesInvoiceItemDetailVM> OdooSalesInvoiceItemDetail { get; set; }
 

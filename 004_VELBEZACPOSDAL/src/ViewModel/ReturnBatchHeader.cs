@@ -75,5 +75,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public string District { get; set; }
 
         public bool? selected { get; set; }
+
+        public string Storecategory { get; set; }
     }
 }

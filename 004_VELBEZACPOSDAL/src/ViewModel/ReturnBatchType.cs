@@ -5,6 +5,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         All = 0,
         State = 1,
         City = 2,
-        Store = 3
+        Store = 3,
+        ByStore = Store
     }
 }

@@ -37,6 +37,16 @@ namespace VELBEZA.CPOS.DAL.ViewModel
 
 		public int? Duration { get; set; }
 
+		public string StateNames { get; set; }
+
+		public string StoreCodes { get; set; }
+
+		public string StoreTypes { get; set; }
+
+		public string Description { get; set; }
+
+		public string TypeName { get; set; }
+
         [IgnoreLogging]
         public List<ReturnPolicyDetail> ReturnPolicyDetail { get; set; }
 	}

@@ -1,4 +1,5 @@
 using Ethics.HelperModules.ChangeTracking;
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace VELBEZA.CPOS.DAL.ViewModel
@@ -38,5 +39,13 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public bool? IsIncrementalScheme { get; set; }
         [DisplayName("Customer Apply One Time")]
         public bool? CustApponlyoneTime { get; set; }
+        public decimal? freeValueMrp { get; set; }
+        public string freeItemBatch { get; set; }
+        public string BuyItemBatch { get; set; }
+        public bool? isBatchWise { get; set; }
+        public long? productMappingId { get; set; }
+        public string schemeData_new { get; set; }
+        [IgnoreLogging]
+        public List<clsSchemeDetailItemViewModel> schemeData { get; set; }
     }
 }

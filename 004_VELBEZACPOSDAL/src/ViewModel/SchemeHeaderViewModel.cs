@@ -46,6 +46,9 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public List<SchemeDetailViewModel> SchemeDetails { get; set; }
         [IgnoreLogging]
         public string ItemCodes { get; set; }
+        public bool? SchemeMandatory { get; set; }
+        public bool? IsBeforeTax { get; set; }
+        public long? categoryId { get; set; }
 
     }
     public class StoreCodeFilter {

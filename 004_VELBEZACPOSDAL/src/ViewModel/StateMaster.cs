@@ -12,6 +12,8 @@ public class StateMaster
         public long? ErpId { get; set; }
       
         public bool? IsActive { get; set; }
+
+        public bool? in_use { get; set; }
         
     }
     public class CityMaster
@@ -25,6 +27,8 @@ public class StateMaster
         public long? ErpId { get; set; }
         
         public bool? IsActive { get; set; }
+
+        public bool? in_use { get; set; }
 
     }
     public class AreaMaster

@@ -15,6 +15,16 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public bool? AllowStockAdjust { get; set; }
 
         public List<StoreDocumentLibrary> std { get; set; }
+
+        public int? LeadTime { get; set; }
+
+        public string store_DrugLice21F { get; set; }
+
+        public bool? IsLineDiscAllowed { get; set; }
+
+        public bool? IsUniversalDiscAllowed { get; set; }
+
+        public bool? store_schememandatory { get; set; }
     }
     public class StoreDocumentLibrary
     {

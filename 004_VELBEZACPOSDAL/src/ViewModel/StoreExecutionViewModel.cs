@@ -57,6 +57,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public DateTime? FirstInvoiceDate { get; set; }
         public DateTime? FirstKitGenerationDate { get; set; }
         public DateTime? ApproveAccountDate { get; set; }
+        public int? VersionNo { get; set; }
 
 
     }
@@ -77,6 +78,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public string DocumentMasterId { get; set; }
         public bool? DocumentStatus { get; set; }
         public bool? IsApproveBranding { get; set; }
+        public int? VersionNo { get; set; }
     }
     public class StoreFinalisationProcess
     {
@@ -97,6 +99,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public bool? IsApproveFinalisation { get; set; }
         public string DocumentMasterId { get; set; }
         public bool? DocumentStatus { get; set; }
+        public int? VersionNo { get; set; }
     }
 
 
@@ -125,6 +128,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public DateTime? SoftwareInstallationDate { get; set; }
         public DateTime? StockReceivedDate { get; set; }
         public bool? IsApproveOpening { get; set; }
+        public int? VersionNo { get; set; }
 
 
 
@@ -155,6 +159,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public bool? DocumentStatus { get; set; }
         public DateTime? ApproveAccountDate { get; set; }
         public List<ImageStatus> lstaccountstockpaymentpic { get; set; }
+        public int? VersionNo { get; set; }
     }
     public class DispatchDetailProcess
     {
@@ -164,6 +169,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public DateTime? FirstKitGenerationDate { get; set; }
         public string LRNumber { get; set; }
         public bool? IsApproveDispatch { get; set; }
+        public int? VersionNo { get; set; }
 
 
     }
@@ -208,6 +214,8 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public decimal? Longitude { get; set; }
         [DisplayName("Latitude")]
         public decimal? Latitude { get; set; }
+        public bool? IsForStoreReApproval { get; set; }
+        public string Remarks_ForStoreReApproval { get; set; }
     }
 
     public class StateCityMapping

@@ -116,6 +116,8 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public string Google_State { get; set; }
         public bool? Store_Walkinfacility { get; set; }
         public string StoreNo { get; set; }
+        public bool? isForStoreReApproval { get; set; }
+        public string remarks_ForStoreReApproval { get; set; }
     }
     public class SecondaryDetails
     {
@@ -164,6 +166,8 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         public bool? DLApplyDate_Approve { get; set; }
         public DateTime? DL_ApplyDate { get; set; }
         public string DLChallanReceipt { get; set; }
+        public bool? DL_IsReApproval { get; set; }
+        public string DL_ReApprovalRemark { get; set; }
     }
     public class StoreAgreement
     {
