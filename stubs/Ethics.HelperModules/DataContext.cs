@@ -76,12 +76,24 @@ namespace Ethics.HelperModules.DataContext
 
     public abstract class SqlDapperHelper : IDisposable
     {
+        /// <summary>The spellings the callers use: beginning values, committing values, rolling-back values and ending values.</summary>
         public enum Transaction
         {
             None,
             Read,
             Commit,
-            RollBack
+            RollBack,
+            Begin,
+            ReadCommitted,
+            On,
+            live,
+            Atomic,
+            TransactionScoped,
+            commit,
+            Rollback,
+            rollback,
+            none,
+            Off
         }
 
         private static readonly ConcurrentDictionary<string, string[]> procedureParameters = new ConcurrentDictionary<string, string[]>();
@@ -97,7 +109,11 @@ namespace Ethics.HelperModules.DataContext
             connection = SharedProperties.CreateConnection(connectionString);
         }
 
-        /// <summary>A beginning value starts a transaction that the following calls run in; Commit commits it, RollBack rolls it back and None rolls back what is left open.</summary>
+        /// <summary>
+        /// A beginning value (Read, Begin, On, live, Atomic, TransactionScoped; ReadCommitted with that isolation level) starts a
+        /// transaction that the following calls run in; Commit/commit commits it, RollBack/Rollback/rollback rolls it back and
+        /// None/none/Off rolls back what is left open.
+        /// </summary>
         public Transaction SetTransaction
         {
             set
@@ -105,13 +121,22 @@ namespace Ethics.HelperModules.DataContext
                 switch (value)
                 {
                     case Transaction.Commit:
+                    case Transaction.commit:
                         transaction?.Commit();
                         EndTransaction();
                         break;
                     case Transaction.RollBack:
+                    case Transaction.Rollback:
+                    case Transaction.rollback:
                     case Transaction.None:
+                    case Transaction.none:
+                    case Transaction.Off:
                         transaction?.Rollback();
                         EndTransaction();
+                        break;
+                    case Transaction.ReadCommitted:
+                        if (transaction == null)
+                            transaction = Open().BeginTransaction(IsolationLevel.ReadCommitted);
                         break;
                     default:
                         if (transaction == null)
@@ -155,6 +180,11 @@ namespace Ethics.HelperModules.DataContext
             var parameters = Parameters(query, param, queryCommandType);
             var rows = await Open().ExecuteAsync(query, parameters, transaction ?? this.transaction, commandType: queryCommandType);
             return string.IsNullOrEmpty(outputParameter) ? rows : Convert.ToInt32(((DynamicParameters)parameters).Get<object>(outputParameter));
+        }
+
+        public Task<int> SqlQueryCRUDAsync(string query, object param, string outputParameter, CommandType commandType)
+        {
+            return SqlQueryCRUDAsync(query, param, outputParameter, null, commandType);
         }
 
         public void Dispose()

@@ -9,7 +9,11 @@ namespace Ethics.HelperModules.Logging
     {
         Info,
         Error,
-        DB
+        ERROR,
+        Exception,
+        Fatal,
+        DB,
+        BAL
     }
 
     public static class Logger
