@@ -1,7 +1,5 @@
 using VELBEZA.CPOS.BAL.Common;
 using VELBEZA.CPOS.BAL.Configuration;
-using VELBEZA.CPOS.BAL.Configuration.service;
-using VELBEZA.CPOS.BAL.Medicine.service;
 using VELBEZA.CPOS.DAL.DBHelper;
 using VELBEZA.CPOS.DAL.Extension;
 using VELBEZA.CPOS.DAL.ViewModel;

@@ -1,7 +1,5 @@
 using VELBEZA.CPOS.BAL.Common;
 using VELBEZA.CPOS.BAL.Configuration;
-using VELBEZA.CPOS.BAL.Interfaces.Operations.ReasonMasters;
-using VELBEZA.CPOS.Common;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.ExtensionMethods;

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 
 using System.Data.SqlClient;
 using System.IO;
-using Ethics.HelperModules.Converter;
 
 namespace VELBEZA.CPOS.BAL.ReportRequestDetail
 {

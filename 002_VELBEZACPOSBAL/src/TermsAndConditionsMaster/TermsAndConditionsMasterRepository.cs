@@ -1,5 +1,4 @@
 using VELBEZA.CPOS.BAL.Configuration;
-using VELBEZA.CPOS.BAL.Interfaces;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.DataContext;

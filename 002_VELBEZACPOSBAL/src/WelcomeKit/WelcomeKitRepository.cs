@@ -2,7 +2,7 @@ using VELBEZA.CPOS.BAL.Common;
 using VELBEZA.CPOS.BAL.Configuration;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
-using Ethics.HelperModules;
+using Ethics.HelperModules.ExtensionMethods;
 using System;
 using System.Data;
 using System.Threading.Tasks;
