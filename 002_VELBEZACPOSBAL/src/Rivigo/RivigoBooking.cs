@@ -2,24 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using VELBEZA.ALMEREL.DAL.ViewModel;
-using Dto.Request;
-using VELBEZA.ALMEREL.DAL.DBHelper;
+using VELBEZA.CPOS.DAL.ViewModel;
+using VELBEZA.CPOS.DAL.DBHelper;
 using Ethics.HelperModules.ExtensionMethods;
 using System.Data;
-using VELBEZA.ALMEREL.BAL.Configuration;
-using VELBEZA.ALMEREL.DAL.ViewModel.Rivigo;
 using System.Data.Entity;
-using Domain.Model;
-using Domain.Service.Rivigo;
-using VELBEZA.ALMEREL.DAL.Aggregate.Root;
-using Domain.Model.Aggregate.Rivigo.Request;
-using Domain.Model.Aggregate.Rivigo.Response;
-using VELBEZA.ALMEREL.DAL.ViewModel.Client.Response;
-using VELBEZA.ALMEREL.BAL.Client;
-using VELBEZA.ALMEREL.BAL.POS;
 
-namespace VELBEZA.ALMEREL.BAL.Rivigo
+namespace VELBEZA.CPOS.BAL.Rivigo
 {
     public class RivigoBooking : RivigoAPI, IRivigoBooking
     {
@@ -28,11 +17,11 @@ namespace VELBEZA.ALMEREL.BAL.Rivigo
         #endregion
 
         #region Public Method 
-        public RivigoBooking(ALMERELEntities objContext)
+        public RivigoBooking(CPOSEntities objContext)
         : base(objContext)
         {
         }
-        public async Task<object> GetInvoicelist(AlmerelFilter storeFilter)
+        public async Task<object> GetInvoicelist(CposFilter storeFilter)
         {
             try
             {
@@ -46,7 +35,7 @@ namespace VELBEZA.ALMEREL.BAL.Rivigo
                 throw ex;
             }
         }
-        public async Task<object> GetBookingList(AlmerelFilter storeFilter)
+        public async Task<object> GetBookingList(CposFilter storeFilter)
         {
             try
             {
