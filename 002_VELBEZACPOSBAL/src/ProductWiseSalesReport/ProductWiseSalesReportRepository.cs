@@ -1,19 +1,12 @@
-using VELBEZA.CPOS.DAL.Model;
-using VELBEZA.CPOS.DAL.Parameters;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Ethics.HelperModules.CommonClass;
 using Ethics.HelperModules.ExtensionMethods;
-using SYNC.MODELS.VELBEZA.CPOS;
 using System.Threading.Tasks;
-using static SYNC.MODELS.TemplateModel;
 using SELSALIN.CPOS.BAL.Core;
 using Dapper;
 using SYNC.MODELS;
-using VELBEZA.CPOS.DAL.Parameters.StandardSettings;
-using VELBEZA.CPOS.DAL.Model.MobileWarranty;
 using Ethics.SchemeModule;
-using VELBEZA.CPOS.DAL.Model.SCHEME;
-using VELBEZA.CPOS.DAL.Model.SalesReport;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.ProductWiseSalesReport
 {
@@ -21,7 +14,7 @@ namespace VELBEZA.CPOS.BAL.ProductWiseSalesReport
     {
         private string sp_Name = "Filter_Product_Wise_Sales_Primary_Secondary_Teritary_Report";
 
-        public ProductWiseSalesReportRepository(UnitFactory.UnitOfWork _sync) : base(_sync) { }
+        public ProductWiseSalesReportRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync) { }
         public async Task<ApiResponse> GetState()
         {
             response.Data = await SqlQueryToListAsync<dynamic>(sp_Name, setGstReportParam("getState"));

@@ -6,7 +6,6 @@ using Ethics.HelperModules.CommonClass;
 using Ethics.HelperModules.ExtensionMethods;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
-using Ethics.HelperModules.SQLProcedures;
 using Ethics.HelperModules.DataContext;
 using Dapper;
 

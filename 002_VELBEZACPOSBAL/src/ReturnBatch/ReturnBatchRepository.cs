@@ -1,11 +1,7 @@
-using VELBEZA.CPOS.BAL.CustomClass;
-using VELBEZA.CPOS.BAL.Interfaces;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.CommonClass;
 using Ethics.HelperModules.DataContext;
-using Ethics.HelperModules.SQLDataAccess;
-using Ethics.HelperModules.Utility;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -14,7 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
-using SELSALIN.CPOS.DAL.Model;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.ReturnBatch
 {

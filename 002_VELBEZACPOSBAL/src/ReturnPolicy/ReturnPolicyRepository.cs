@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using VELBEZA.CPOS.BAL.ReturnPolicyHeader;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.ReturnPolicy
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using VELBEZA.CPOS.BAL.Common;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Ethics.HelperModules.CommonClass;
-using Ethics.HelperModules.ErrorHelper;
-using VELBEZA.CPOS.DAL.ExtenstionMethod;
 using Dapper;
 using SELSALIN.CPOS.BAL.Core;
 using Ethics.HelperModules.DataContext;
@@ -13,6 +11,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Threading.Tasks;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 
 namespace VELBEZA.CPOS.BAL.Scheme
@@ -25,7 +24,7 @@ namespace VELBEZA.CPOS.BAL.Scheme
         #endregion
 
         #region Constructor
-        public SchemeMaster_NewDapperRepository(UnitFactory.UnitOfWork _sync) : base(_sync)
+        public SchemeMaster_NewDapperRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync)
         {
 
         }

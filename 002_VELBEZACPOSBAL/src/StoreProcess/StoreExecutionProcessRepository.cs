@@ -1,6 +1,5 @@
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
-using VELBEZA.CPOS.DAL.Contracts;
 using VELBEZA.CPOS.DAL.ViewModel;
 using VELBEZA.CPOS.DAL.Models;
 using System;
@@ -18,6 +17,7 @@ using System.Configuration;
 using Ethics.HelperModules.Logging;
 using VELBEZA.CPOS.BAL.FollowUp;
 using GridReader = Dapper.SqlMapper.GridReader;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.StoreProcess
 {

@@ -1,12 +1,7 @@
-using VELBEZA.CPOS.BAL.PostageMaster;
-using VELBEZA.CPOS.DAL.DatabaseModels;
 using VELBEZA.CPOS.DAL.Models;
-using VELBEZA.CPOS.DAL.Models.StockManagement;
 using VELBEZA.CPOS.DAL.ViewModel;
-using Cpos.XmlCore;
 using Dapper;
 using Ethics.HelperModules.CommonClass;
-using Ethics.HelperModules.ExcelHelper;
 using Ethics.HelperModules.ExtensionMethods;
 using System;
 using System.Data;
@@ -14,7 +9,7 @@ using System.Data.SqlClient;
 using System.Dynamic;
 using System.Linq;
 using SELSALIN.CPOS.BAL.Core;
-using SELSALIN.CPOS.DAL.Helpers;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 
 namespace VELBEZA.CPOS.BAL.StoreTypePercentage
@@ -23,7 +18,7 @@ namespace VELBEZA.CPOS.BAL.StoreTypePercentage
     {
         private string sp_Name = "Usp_StoreTypeWisePercentage_Operation";
         private int UserId = 0;
-        public StoreTypePercentageRepository(UnitFactory.UnitOfWork _sync) : base(_sync)
+        public StoreTypePercentageRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync)
         {
 
         }

@@ -1,5 +1,3 @@
-using VELBEZA.CPOS.BAL.StoreDetailssummary;
-using VELBEZA.CPOS.DAL.DatabaseModels;
 using VELBEZA.CPOS.DAL.Models;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
@@ -10,8 +8,8 @@ using System.Data;
 using System.Linq;
 using System.Net.Http;
 using SELSALIN.CPOS.BAL.Core;
-using SELSALIN.CPOS.DAL.Helpers;
 using StoreVendorMappingModel = VELBEZA.CPOS.DAL.ViewModel.StoreVendorMapping;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.StoreVendorMapping
 {
@@ -19,7 +17,7 @@ namespace VELBEZA.CPOS.BAL.StoreVendorMapping
     {
         private string sp_Name = "Usp_Store_Vendor_Mapping";
         private int UserId = 0;
-        public StoreVendorMappingRepository(UnitFactory.UnitOfWork _sync) : base(_sync)
+        public StoreVendorMappingRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync)
         {
 
         }
