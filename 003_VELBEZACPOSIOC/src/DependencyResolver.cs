@@ -12,7 +12,6 @@ using VELBEZA.CPOS.BAL.PurchaseOrderApporoval;
 using VELBEZA.CPOS.BAL.Reports;
 using VELBEZA.CPOS.BAL.Rivigo;
 using VELBEZA.CPOS.BAL.Sales;
-using VELBEZA.CPOS.BAL.Store;
 using VELBEZA.CPOS.BAL.UserRights;
 using VELBEZA.CPOS.BAL.Users;
 using VELBEZA.CPOS.BAL.XMLParser;
@@ -46,9 +45,6 @@ namespace VELBEZA.CPOS.IOC
             builder.Register<PurchaseParserRepository>(c => new PurchaseParserRepository(c.Resolve<CPOSEntities>()))
                    .As<IParseXMLRepository>();
 
-            builder.Register<StoreRepository>(c => new StoreRepository(c.Resolve<CPOSEntities>()))
-                   .As<IStoreRepository>();
-
             builder.Register<BillSchemeRepository>(c => new BillSchemeRepository(c.Resolve<CPOSEntities>()))
                    .As<IBillSchemeRepository>();
 
@@ -69,7 +65,7 @@ namespace VELBEZA.CPOS.IOC
             builder.Register<OdooRepository>(c => new OdooRepository(c.Resolve<CPOSEntities>()))
                    .As<IOdooRepository>();
 
-            builder.Register<CouponCodeMasterRepository>(c => new CouponCodeMasterRepository(c.Resolve<CPOSEntities>()))
+            builder.Register<CouponCodeMasterRepository>(c => new CouponCodeMasterRepository())
                    .As<ICouponCodeMasterRepository>();
 
             builder.Register<PurchaseOrderApporovalRepository>(c => new PurchaseOrderApporovalRepository())

@@ -7,14 +7,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using Ethics.HelperModules.COuponCodeGenerator;
 using Ethics.HelperModules.Logging;
 using Ethics.HelperModules.DataContext;
 using System.Data.SqlClient;
 
 namespace VELBEZA.CPOS.BAL.CouponCode
 {
-    public class CouponCodeMasterRepository : CPOSDapperCommon
+    public class CouponCodeMasterRepository : CPOSDapperCommon, ICouponCodeMasterRepository
     {
         private string SpName = "USP_CouponCode_Operation";
 

@@ -1,6 +1,6 @@
 using VELBEZA.CPOS.DAL.DBHelper;
 using VELBEZA.CPOS.DAL.ViewModel;
-using VELBEZA.CPOS.DAL.ViewModel.OdooCommon;
+using static VELBEZA.CPOS.DAL.ViewModel.OdooCommon;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -12,7 +12,7 @@ using VELBEZA.CPOS.BAL.Configuration;
 using System.Xml;
 using System.IO;
 using System.Xml.Serialization;
-using VELBEZA.CPOS.DAL.ViewModel.OdooCommon;
+using static VELBEZA.CPOS.DAL.ViewModel.OdooCommon;
 using System.Data.SqlClient;
 
 namespace VELBEZA.CPOS.BAL.Odoo
