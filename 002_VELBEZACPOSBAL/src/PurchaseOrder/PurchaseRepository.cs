@@ -236,13 +236,13 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                 where = where.Trim().Substring(0, where.Length - 5);
                 result = result.Replace("1=1", where);
                 List<PoHeaderVM> lst = await _objContext.Database.SqlQuery<PoHeaderVM>(result, param.ToArray()).ToListAsync();
-                response = new ApiResponse(Status: true) { Data = lst };
+                response = new ApiResponse(true) { Data = lst };
             }
             else
             {
                 List<PoHeaderVM> lst = await _objContext.Database.SqlQuery<PoHeaderVM>(@"EXEC [CPOS_POS_PurchaseOrderList] "
          + commonParameter, getFilterParam(storeFilter, CPOSEnum.PoOrderList)).ToListAsync();
-                response = new ApiResponse(Status: true) { Data = lst };
+                response = new ApiResponse(true) { Data = lst };
             }
             return response;
         }
