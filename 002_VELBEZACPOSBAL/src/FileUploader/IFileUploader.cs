@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using VELBEZA.CPOS.DAL;
 using VELBEZA.CPOS.DAL.DBHelper;
-using VELBEZA.CPOS.DAL.Model;
 using VELBEZA.CPOS.DAL.ViewModel;
 
 namespace VELBEZA.CPOS.BAL.FileUploader

@@ -1,5 +1,4 @@
 using VELBEZA.CPOS.BAL.Configuration;
-using VELBEZA.CPOS.BAL.Interfaces.Finance;
 using VELBEZA.CPOS.BAL.Mapper;
 using VELBEZA.CPOS.DAL.DBHelper;
 using VELBEZA.CPOS.DAL.ViewModel;
