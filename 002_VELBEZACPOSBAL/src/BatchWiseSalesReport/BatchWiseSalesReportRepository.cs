@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Ethics.HelperModules.CommonClass;
-using Cpos.XmlCore;
 using SELSALIN.CPOS.BAL.Core;
-using VELBEZA.CPOS.DAL.SyncModel;
 using VELBEZA.CPOS.DAL;
 using VELBEZA.CPOS.DAL.ViewModel;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
@@ -48,8 +46,8 @@ namespace VELBEZA.CPOS.BAL.BatchWiseSalesReport
 
             var reader = await QueryMultiple(sp_Name, setGstReportParam("GetProdctCategoryByStoreNoTertiary", obj));
 
-            var itemCategory = reader.Read<Object>(isBuffered: true).ToList();
-            var itemName = reader.Read<Object>(isBuffered: true).ToList();
+            var itemCategory = reader.Read<Object>(buffered: true).ToList();
+            var itemName = reader.Read<Object>(buffered: true).ToList();
             response.Status = true;
             response.Data = new
             {              

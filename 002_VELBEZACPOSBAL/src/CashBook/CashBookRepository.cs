@@ -1,9 +1,7 @@
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.CommonClass;
-using Ethics.HelperModules.RequestParam;
 using Ethics.HelperModules.ExtensionMethods;
-using Ethics.SchemeModule.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -13,6 +11,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.CashBook
 {
@@ -169,7 +168,7 @@ namespace VELBEZA.CPOS.BAL.CashBook
                 param.Add("@Sp_Status", "GetPettyCashMaster");
                 param.Add("@id", id);
                 var reader = await QueryMultiple("USP_DailyStoreExpenseAllocation", param, System.Data.CommandType.StoredProcedure);
-                var storeCodes = reader.Read<StoreVendorMapping>().ToList();
+                var storeCodes = reader.Read<VELBEZA.CPOS.DAL.ViewModel.StoreVendorMapping>().ToList();
                 var pettyCash = reader.Read<pettyCashAllocation>().ToList();
                 PettyCashResponse obj = new PettyCashResponse
                 {

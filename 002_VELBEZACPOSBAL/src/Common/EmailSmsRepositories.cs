@@ -7,7 +7,7 @@ using Ethics.HelperModules.Logging;
 
 namespace VELBEZA.CPOS.BAL.Common
 {
-    public class EmailSmsRepositories : SyncRepository, IRepository<SMSApiConfig>
+    public class EmailSmsRepositories : SyncRepository
     {
         int UserId = 0;
         SMSApiConfig _SMSConfig = null;

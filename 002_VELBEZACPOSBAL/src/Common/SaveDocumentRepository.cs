@@ -16,6 +16,7 @@ using Ethics.HelperModules.ExtensionMethods;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Ethics.HelperModules;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.Common
 {

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using System.Data;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 namespace VELBEZA.CPOS.BAL.DocumentLibrary
 {
     public class DocumentLibraryRepository : SyncRepository

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using Dapper;
-using VELBEZA.CPOS.DAL.Services.ExceptionHandling.DataAccessException;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.EInvoice
 {

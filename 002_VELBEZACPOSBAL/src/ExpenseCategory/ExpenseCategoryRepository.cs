@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.ExpenseCategory
 {

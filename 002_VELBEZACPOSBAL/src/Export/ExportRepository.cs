@@ -1,6 +1,6 @@
 using SELSALIN.CPOS.BAL.Core;
 using VELBEZA.CPOS.DAL.ViewModel;
-using VELBEZA.CPOS.DAL.ViewModel.ExportReportFilter;
+using static VELBEZA.CPOS.DAL.ViewModel.ExportReportFilter;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using Ethics.HelperModules.CommonClass;
 using System;

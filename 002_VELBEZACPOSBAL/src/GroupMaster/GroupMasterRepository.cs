@@ -8,6 +8,7 @@ using VELBEZA.CPOS.DAL.ViewModel;
 using Ethics.HelperModules.CommonClass;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using Dapper;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 namespace VELBEZA.CPOS.BAL.GroupMaster
 {
     public class GroupMasterRepository : SyncRepository

@@ -3,11 +3,11 @@ using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.CommonClass;
 using Ethics.HelperModules.ExtensionMethods;
-using Ethics.HelperModules.ExtensionMethods.EntityFramework;
 using System.Data;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
+using ApiResponse = Ethics.HelperModules.CommonClass.ApiResponse;
 
 namespace VELBEZA.CPOS.BAL.GstReport
 {

@@ -6,7 +6,6 @@ using Dapper;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
 using VELBEZA.CPOS.DAL.ViewModel;
-using PointOfSale.BAL.ViewModel;
 using VELBEZA.CPOS.BAL.Configuration;
 using static Ethics.HelperModules.CommonClass.CommonEnumerator;
 using Ethics.HelperModules.CommonClass;

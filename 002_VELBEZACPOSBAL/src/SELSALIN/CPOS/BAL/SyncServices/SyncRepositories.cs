@@ -3,7 +3,6 @@ using Ethics.HelperModules;
 using Ethics.HelperModules.CommonClass;
 using Ethics.HelperModules.ExtensionMethods;
 using Ethics.HelperModules.Logging;
-using Ethics.HelperModules.MDB_DBTasks;
 using Ethics.HelperModules.SyncLogic;
 using Npgsql;
 using System;
