@@ -69,6 +69,19 @@ namespace VELBEZA.CPOS.Tests
         }
 
         [Fact]
+        public async Task GetAlterProduct_DatabaseError_AnswersBadRequestAndIsLogged()
+        {
+            var before = DateTime.Now;
+
+            var response = await client.PostAsync("getalterproduct", new StringContent(JsonConvert.SerializeObject(new { PO_ItemCode = new string('Z', 80), suratQty = 1 }), Encoding.UTF8, "application/json"));
+
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Contains("Something went wrong", await response.Content.ReadAsStringAsync());
+            var log = System.IO.Path.Combine(Ethics.HelperModules.Logging.Logger.LogFolder, before.ToString("yyyy-MM-dd") + ".log");
+            Assert.Contains("[DB] MySqlConnector.MySqlException", System.IO.File.ReadAllText(log));
+        }
+
+        [Fact]
         public async Task SavePoItemDetails_Approved_MakesOnePoPerWarehouseWithItsLinesAndTotal()
         {
             var store = Unique("S");
