@@ -55,7 +55,7 @@ namespace VELBEZA.CPOS.Tests
         }
 
         [Fact]
-        public async Task GetAlterProduct_GivesTheAlternatesThatTheWarehouseCanSupply()
+        public async Task GetAlterProduct_GivesTheAlternatesThatTheChosenWarehouseCanSupply()
         {
             var generic = Unique("G");
             string item = Unique("I"), enough = Unique("E"), tooFew = Unique("F");
@@ -63,9 +63,11 @@ namespace VELBEZA.CPOS.Tests
             Product(enough, generic, 50, 0);
             Product(tooFew, generic, 49, 500);
 
-            var result = await Send(HttpMethod.Post, "getalterproduct", new { PO_ItemCode = item, suratQty = 50 });
+            var surat = await Send(HttpMethod.Post, "getalterproduct", new { PO_ItemCode = item, suratQty = 50 });
+            var bilaspur = await Send(HttpMethod.Post, "getalterproduct", new { PO_ItemCode = item, bilaspurqty = 500 });
 
-            Assert.Equal(new[] { enough }, result["Data"]["Details"].Select(d => (string)d["Mm_Code"]));
+            Assert.Equal(new[] { enough }, surat["Data"]["Details"].Select(d => (string)d["Mm_Code"]));
+            Assert.Equal(new[] { tooFew }, bilaspur["Data"]["Details"].Select(d => (string)d["Mm_Code"]));
         }
 
         [Fact]
