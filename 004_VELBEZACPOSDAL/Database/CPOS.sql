@@ -195,8 +195,8 @@ BEGIN
 
     ELSEIF SP_Status = 'InsertAlterPOProductDetail' THEN
         -- New draft line for the alternate product Po_item_code, standing in for BehalfofMedicine.
-        SET v_name = (SELECT m.Mm_Name FROM MedicineMaster m WHERE m.Mm_Code = Po_item_code LIMIT 1);
-        SET v_rate = (SELECT m.Mm_PurRate FROM MedicineMaster m WHERE m.Mm_Code = Po_item_code LIMIT 1);
+        SELECT m.Mm_Name, m.Mm_PurRate INTO v_name, v_rate
+          FROM MedicineMaster m WHERE m.Mm_Code = Po_item_code LIMIT 1;
         SET v_srno = (SELECT COALESCE(MAX(d.Pi_SrNo), 0) + 1 FROM PoItemDetail_Draft d
                        WHERE d.Po_DraftId = Po_DraftId);
         INSERT INTO PoItemDetail_Draft
@@ -256,8 +256,7 @@ BEGIN
         UPDATE PoHeader p
            SET p.Po_BasicVal = (SELECT COALESCE(SUM(i.Pi_Amt), 0) FROM PoItemDetail i
                                  WHERE i.Pi_PoKey = p.Po_Key),
-               p.Po_TotVal   = (SELECT COALESCE(SUM(i.Pi_Amt), 0) FROM PoItemDetail i
-                                 WHERE i.Pi_PoKey = p.Po_Key)
+               p.Po_TotVal   = p.Po_BasicVal  -- assignments run left to right: the new basic value
          WHERE p.Po_Key = PO_key;
         SELECT ROW_COUNT();
 

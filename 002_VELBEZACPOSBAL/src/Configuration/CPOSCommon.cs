@@ -18,7 +18,7 @@ namespace VELBEZA.CPOS.BAL.Configuration
     {
         protected ApiResponse response = new ApiResponse();
 
-        /// <summary>The parameters that getFilterParam gives, in their order, for "EXEC [procedure] " + commonParameter.</summary>
+        /// <summary>The parameters that getFilterParam gives, in this order, for "EXEC [procedure] " + commonParameter.</summary>
         protected string commonParameter = "@StoreCode, @FromDate, @ToDate, @PageNumber, @PageSize, @OrderBy, @IsExport, @UserId, @SearchField, @SearchValue, @State, @Type";
 
         protected object[] getFilterParam(CposFilter filter)
@@ -28,21 +28,9 @@ namespace VELBEZA.CPOS.BAL.Configuration
 
         protected object[] getFilterParam(CposFilter filter, CPOSEnum type)
         {
-            return new object[]
-            {
-                new SqlParameter("@StoreCode", (object)filter.StoreCode ?? DBNull.Value),
-                new SqlParameter("@FromDate", (object)filter.FromDate ?? DBNull.Value),
-                new SqlParameter("@ToDate", (object)filter.ToDate ?? DBNull.Value),
-                new SqlParameter("@PageNumber", (object)filter.PageNumber ?? DBNull.Value),
-                new SqlParameter("@PageSize", (object)filter.PageSize ?? DBNull.Value),
-                new SqlParameter("@OrderBy", (object)filter.OrderBy ?? DBNull.Value),
-                new SqlParameter("@IsExport", (object)filter.IsExport ?? DBNull.Value),
-                new SqlParameter("@UserId", (object)filter.UserId ?? DBNull.Value),
-                new SqlParameter("@SearchField", (object)filter.SearchField ?? DBNull.Value),
-                new SqlParameter("@SearchValue", (object)filter.SearchValue ?? DBNull.Value),
-                new SqlParameter("@State", (object)filter.State ?? DBNull.Value),
-                new SqlParameter("@Type", type.ToString())
-            };
+            object[] values = { filter.StoreCode, filter.FromDate, filter.ToDate, filter.PageNumber, filter.PageSize, filter.OrderBy,
+                filter.IsExport, filter.UserId, filter.SearchField, filter.SearchValue, filter.State, type.ToString() };
+            return commonParameter.Split(',').Select((name, i) => (object)new SqlParameter(name.Trim(), values[i] ?? DBNull.Value)).ToArray();
         }
 
         /// <summary>Runs a command on the default connection with the given parameters and gives the rows affected.</summary>
