@@ -354,7 +354,7 @@ namespace VELBEZA.CPOS.BAL.BA
             string otp = iOTP.ToString();
             string messageText = string.Format("Dear Member, Your OTP to Reset password Is {0}. It is valid Upto 30 Mins", otp);
 
-            if (MobileNo == "+915550100100")
+            if (MobileNo == Config<string>.ReadKey("OTPTestMobileNo"))
             {
                 otp = "1234";
                 string strQuery = " UPDATE AspNetUsers SET OTP = @otp ,OTPGenTime=GETDATE() WHERE UserName=@username";
@@ -409,7 +409,7 @@ namespace VELBEZA.CPOS.BAL.BA
                     }
                 }
             }
-            response.Data = lstdata;
+            response.Data = lstdata != null && objResetPassword.OTP == lstdata.OTP ? lstdata : null;
             return response;
         }
 

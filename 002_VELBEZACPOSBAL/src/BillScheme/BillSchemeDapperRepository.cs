@@ -75,6 +75,8 @@ namespace VELBEZA.CPOS.BAL.BillScheme
                         }
                         return response;
                     }
+                    response.Status = false;
+                    response.message = "Error";
                 }
             }
             catch (Exception ex)

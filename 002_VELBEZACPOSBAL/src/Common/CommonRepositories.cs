@@ -78,7 +78,7 @@ namespace VELBEZA.CPOS.BAL.Common
         public async Task<object> GetPdfPath(CposFilter filter, int type, string export)
         {
 
-            string strFileName = string.Format("{0}_{1}_{2}.pdf", filter.StoreCode, filter.ReceiptNo, filter.SearchValue);
+            string strFileName = Path.GetFileName(string.Format("{0}_{1}_{2}.pdf", filter.StoreCode, filter.ReceiptNo, filter.SearchValue));
             string strAbsPath = string.Empty;
             string strRelativePath = string.Empty;
             GetRootPath(out strAbsPath, out strRelativePath);
@@ -355,7 +355,7 @@ namespace VELBEZA.CPOS.BAL.Common
                 sqlQuery = await FirstOrDefaultQueryAsync<CPOSReportQueryBuilder>("CPOS_ReportTableConfig", getParameter(type, "APIReprotConfiguration"), CommandType.StoredProcedure);
             }
 
-            if (!String.IsNullOrEmpty(sqlQuery.ReportQuery))
+            if (sqlQuery != null && !String.IsNullOrEmpty(sqlQuery.ReportQuery))
             {
                 switch ((CPOSEnum)type)
                 {

@@ -34,9 +34,9 @@ namespace VELBEZA.CPOS.BAL.Common
         {
 
             _SMSConfig = await FirstOrDefaultQueryAsync<SMSApiConfig>("SELECT * FROM SMSApiConfig", null);
-            if (SMSConfig.IsValidSMSConfig && !string.IsNullOrEmpty(MobileNo))
+            if (_SMSConfig != null && SMSConfig.IsValidSMSConfig && !string.IsNullOrEmpty(MobileNo))
             {
-                string password = SMSConfig.GeneratePassword(6, SMSType.AlphaNumric);
+                string password = SMSConfig.GeneratePassword(6, typeOfRequest);
                 var strmessage = "Your one time password(OTP)to reset password is " + password + ". Please enter OTP to proceed. Team Northwind Pharmacy Services";
 
                 var rspns = await SMSConfig.SendSMSNew(MobileNo, strmessage);

@@ -197,7 +197,7 @@ namespace VELBEZA.CPOS.BAL.Common
 
                 foreach (var item in filter.FilterArray)
                 {
-                    var column = TableColumnConfig.Where(t => t.TableFieldName + "_from" == item.Key || t.TableFieldName + "_to" == item.Key || t.TableFieldName == item.Key || t.SubReportId > 0).FirstOrDefault();
+                    var column = TableColumnConfig.Where(t => t.TableFieldName + "_from" == item.Key || t.TableFieldName + "_to" == item.Key || t.TableFieldName == item.Key).FirstOrDefault() ?? TableColumnConfig.Where(t => t.SubReportId > 0).FirstOrDefault();
                     if (column != null && item.Value != null)
                     {
                         if (column.FieldTypeStr == "MultiSelect")
@@ -280,7 +280,7 @@ namespace VELBEZA.CPOS.BAL.Common
                     {
                         if (column.SubReportId > 0 && !string.IsNullOrEmpty(column.SubReportKeyField) && string.IsNullOrEmpty(filter.Example))
                         {
-                            condition += string.Format(" {0} = {2} AND ", column.SubReportKeyField, column.TableFieldName, item.Value);
+                            condition += string.Format(" {0} = @{1} AND ", column.SubReportKeyField, item.Key);
                         }
                         else if (!string.IsNullOrEmpty(column.TableFieldName) && column.TableFieldName.ToUpper() == "MONTH")
                         {
@@ -328,7 +328,7 @@ namespace VELBEZA.CPOS.BAL.Common
             {
                 foreach (var item in filter.FilterArray)
                 {
-                    var column = TableColumnConfig.Where(t => t.TableFieldName + "_from" == item.Key || t.TableFieldName + "_to" == item.Key || t.TableFieldName == item.Key || t.SubReportId > 0).FirstOrDefault();
+                    var column = TableColumnConfig.Where(t => t.TableFieldName + "_from" == item.Key || t.TableFieldName + "_to" == item.Key || t.TableFieldName == item.Key).FirstOrDefault() ?? TableColumnConfig.Where(t => t.SubReportId > 0).FirstOrDefault();
                     if (column != null && item.Value != null)
                     {
                         if (column.FieldTypeStr == "Date" || DateTime.TryParse(item.Value.ToString(), out dDate))
@@ -338,7 +338,7 @@ namespace VELBEZA.CPOS.BAL.Common
                         }
                         else if (column.FieldTypeStr == "MultiSelect")
                         {
-                            param += string.Format("{2} @{0} = {1}", item.Key, item.Value, !string.IsNullOrEmpty(param) ? "," : "");
+                            param += string.Format("{2} @{0} = '{1}'", item.Key, EscapeSqlLiteral(item.Value), !string.IsNullOrEmpty(param) ? "," : "");
                         }
                         else if (item.Key == "storeApproved" || item.Key == "isActive")
                         {
@@ -390,7 +390,7 @@ namespace VELBEZA.CPOS.BAL.Common
                         }
                         else if (item.FieldTypeStr == "MultiSelect")
                         {
-                            param += string.Format("{2} @{0} = {1}", item.TableFieldName, null, !string.IsNullOrEmpty(param) ? "," : "");
+                            param += string.Format("{2} @{0} = '{1}'", item.TableFieldName, null, !string.IsNullOrEmpty(param) ? "," : "");
                         }
                         else if (item.TableFieldName == "storeApproved" || item.TableFieldName == "isActive")
                         {

@@ -295,7 +295,7 @@ namespace VELBEZA.CPOS.BAL.CouponCode
                 }
                 #endregion
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 SetTransaction = Transaction.RollBack;
                 Logger.Log(e);

@@ -46,7 +46,7 @@ namespace VELBEZA.CPOS.BAL.Export
             var result = new HttpResponseMessage(HttpStatusCode.OK);
             if (dt.Count > 0)
             {
-                sb.Append("storeType,storeNo,store_Name,sih_Date,mgm_Name,mM_Code,mm_Name,inV_COUNT\tsalesQty,sid_PurchaseQty,sid_SubTotal,sid_TaxTot,sid_Total,totalRecord,sumINV_COUNT,sumSid_PurchaseQty,sumSid_SubTotal,sumSid_Total");
+                sb.Append("storeNo,storeType,store_Name,sumINV_COUNT,sumSid_PurchaseQty,sumSid_SubTotal,sumSid_Total,inV_COUNT,mgm_Name,mM_Code,salesQty,sid_PurchaseQty,sid_SubTotal,sid_TaxTot,sih_Date,totalRecord,sid_Total,mm_Name");
                 sb.Append("\r\n");
 
                 for (int i = 0; i < dt.Count; i++)
@@ -56,6 +56,7 @@ namespace VELBEZA.CPOS.BAL.Export
                     sb.Append(HandleContainComma(Convert.ToString(product.storeType)));
                     sb.Append(HandleContainComma(Convert.ToString(product.store_Name)));
                     sb.Append(HandleContainComma(Convert.ToString(product.sumINV_COUNT)));
+                    sb.Append(HandleContainComma(Convert.ToString(product.sumSid_PurchaseQty)));
                     sb.Append(HandleContainComma(Convert.ToString(product.sumSid_SubTotal)));
                     sb.Append(HandleContainComma(Convert.ToString(product.sumSid_Total)));
                     sb.Append(HandleContainComma(Convert.ToString(product.inV_COUNT)));
@@ -68,7 +69,7 @@ namespace VELBEZA.CPOS.BAL.Export
                     sb.Append(HandleContainComma(Convert.ToString(product.sih_Date)));
                     sb.Append(HandleContainComma(Convert.ToString(product.totalRecord)));
                     sb.Append(HandleContainComma(Convert.ToString(product.sid_Total)));
-                    sb.Append(HandleContainComma(Convert.ToString(product.sih_Date)));
+                    sb.Append(HandleContainComma(Convert.ToString(product.mm_Name)));
                     sb.Append("\r\n");
                 }
                 var stream = new MemoryStream();
@@ -90,9 +91,9 @@ namespace VELBEZA.CPOS.BAL.Export
         {
             if (string.IsNullOrEmpty(value))
                 return string.Format("{0},", "");
-            else if (value.Contains(','))
+            else if (value.Contains(',') || value.Contains('"') || value.Contains('\n') || value.Contains('\r'))
             {
-                return String.Format("\"{0}\",", value);
+                return String.Format("\"{0}\",", value.Replace("\"", "\"\""));
             }
             else
             {

@@ -91,7 +91,7 @@ namespace VELBEZA.CPOS.BAL.Finance
                 y.Month,
                 y.Year,
                 y.BatchNo,
-                Date = y.Date.Value.ToString("yyyy-MM-dd"),
+                Date = y.Date?.ToString("yyyy-MM-dd"),
                 y.Amount,
                 y.UtcNumber
             });

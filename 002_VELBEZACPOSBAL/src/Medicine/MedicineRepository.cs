@@ -166,7 +166,11 @@ namespace VELBEZA.CPOS.BAL.Medicine
                     {
                         if (item.Key == "isd_Exp_Date_from")
                         {
-                            where += " (Cast(Pms_Exp_Date as date) >= CAST(@isd_Exp_Date_from as Date) AND Cast(Pms_Exp_Date as date) <=  CAST(@isd_Exp_Date_to as date)) AND ";
+                            where += " Cast(Pms_Exp_Date as date) >= CAST(@isd_Exp_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Pms_Exp_Date as date) <=  CAST(@isd_Exp_Date_to as date) AND ";
                         }
 
                     }
@@ -174,7 +178,11 @@ namespace VELBEZA.CPOS.BAL.Medicine
                     {
                         if (item.Key == "isd_Mfg_Date_from")
                         {
-                            where += " (Cast(Pms_Mfg_Date as date) >= CAST(@isd_Mfg_Date_from as Date) AND Cast(Pms_Mfg_Date as date) <=  CAST(@isd_Mfg_Date_to as date)) AND ";
+                            where += " Cast(Pms_Mfg_Date as date) >= CAST(@isd_Mfg_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Pms_Mfg_Date as date) <=  CAST(@isd_Mfg_Date_to as date) AND ";
                         }
 
                     }
@@ -356,7 +364,11 @@ namespace VELBEZA.CPOS.BAL.Medicine
                     {
                         if (item.Key == "pms_Exp_Date_from")
                         {
-                            where += " (Cast(Pms_Exp_Date as date) >= CAST(@pms_Exp_Date_from as Date) AND Cast(Pms_Exp_Date as date) <=  CAST(@pms_Exp_Date_to as date)) AND ";
+                            where += " Cast(Pms_Exp_Date as date) >= CAST(@pms_Exp_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Pms_Exp_Date as date) <=  CAST(@pms_Exp_Date_to as date) AND ";
                         }
 
                     }
@@ -364,7 +376,11 @@ namespace VELBEZA.CPOS.BAL.Medicine
                     {
                         if (item.Key == "pms_Mfg_Date_from")
                         {
-                            where += " (Cast(Pms_Mfg_Date as date) >= CAST(@pms_Mfg_Date_from as Date) AND Cast(Pms_Mfg_Date as date) <=  CAST(@pms_Mfg_Date_to as date)) AND ";
+                            where += " Cast(Pms_Mfg_Date as date) >= CAST(@pms_Mfg_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Pms_Mfg_Date as date) <=  CAST(@pms_Mfg_Date_to as date) AND ";
                         }
 
                     }

@@ -101,14 +101,15 @@ namespace VELBEZA.CPOS.BAL.NotifiatioinMaster
                     Header.StoreCodes = string.Join(",", StoreMapping.Where(e => e.StoreCode != null).OrderBy(e => e.StoreCode.ToLower()).Select(e => e.StoreCode).Distinct());
                     Header.StoreTypes = string.Join(",", StoreMapping.Where(e => e.StoreType != null).OrderBy(e => e.StoreType.ToLower()).Select(e => e.StoreType).Distinct());                   
 
-                    NotificationModel.StateNames = string.Join(",", NotificationModel.StateNames.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                    NotificationModel.StoreCodes = string.Join(",", NotificationModel.StoreCodes.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                    NotificationModel.StoreTypes = string.Join(",", NotificationModel.StoreTypes.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    NotificationModel.StateNames = string.Join(",", (NotificationModel.StateNames ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    NotificationModel.StoreCodes = string.Join(",", (NotificationModel.StoreCodes ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    NotificationModel.StoreTypes = string.Join(",", (NotificationModel.StoreTypes ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
 
 
                     var result = await commonRepo.SaveChangeLog(Header, NotificationModel, Convert.ToInt64(NotificationModel.Notification_Id), "NotificationMaster");
+                    commonRepo.Dispose();
                     NotificationDetailModel newobj = new NotificationDetailModel();
-                    newobj.stringFile = string.Join(",", NotificationModel.NotificationDetails.Select(t => t.FileName).ToList().ToArray());
+                    newobj.stringFile = string.Join(",", (NotificationModel.NotificationDetails ?? new List<NotificationDetailModel>()).Select(t => t.FileName).ToList().ToArray());
                     using (CommonRepositories commonRepo1 = new CommonRepositories(UserId))
                     {
                         var result1 = await commonRepo1.SaveChangeLog(oldobj, newobj, Convert.ToInt64(NotificationId), "NotificationMaster");

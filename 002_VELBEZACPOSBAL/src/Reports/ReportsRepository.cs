@@ -40,6 +40,8 @@ namespace VELBEZA.CPOS.BAL.Reports
             var repQuery = await getReportQuery(filter);
 
             var dt = await GetReportData(filter, repQuery);
+            if (repQuery == null)
+                return dt;
             result.Data = new {
                data= dt.Data.ToFetchOBjectValue("jsonStr"),
                jsonReport=dt.Data.ToFetchOBjectValue("ReportName"),
@@ -106,6 +108,7 @@ namespace VELBEZA.CPOS.BAL.Reports
 
                 if (repQuery != null)
                 {
+                    result.Status = true;
                     storeFilter.PageSize = storeFilter.IsExport==true ? 10000 : storeFilter.PageSize;
                     string parameters = string.Empty;
                     var param = PrepareParameter(storeFilter, repQuery,

@@ -26,7 +26,10 @@ namespace VELBEZA.CPOS.BAL.Scheme
         #region Constructor
         public SchemeMaster_NewDapperRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync)
         {
-
+            if (this.UOW != null && this.UOW.session != null)
+            {
+                UserId = Convert.ToInt32(this.UOW.session.UserId);
+            }
         }
         #endregion
 
@@ -128,12 +131,12 @@ namespace VELBEZA.CPOS.BAL.Scheme
                     Header.StoreCodes = string.Join(",", StoreMapping.Where(e => e.StoreCode != null).OrderBy(e => e.StoreCode.ToLower()).Select(e => e.StoreCode).Distinct());
                     Header.StoreTypes = string.Join(",", StoreMapping.Where(e => e.StoreType != null).OrderBy(e => e.StoreType.ToLower()).Select(e => e.StoreType).Distinct());
                     
-                    schemeHeaderViewModel.StateNames = string.Join(",", schemeHeaderViewModel.StateNames.Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                    schemeHeaderViewModel.StoreCodes = string.Join(",", schemeHeaderViewModel.StoreCodes.Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                    schemeHeaderViewModel.StoreTypes = string.Join(",", schemeHeaderViewModel.StoreTypes.Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    schemeHeaderViewModel.StateNames = string.Join(",", (schemeHeaderViewModel.StateNames ?? "").Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    schemeHeaderViewModel.StoreCodes = string.Join(",", (schemeHeaderViewModel.StoreCodes ?? "").Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                    schemeHeaderViewModel.StoreTypes = string.Join(",", (schemeHeaderViewModel.StoreTypes ?? "").Split(',').ToArray().Distinct().Select(e => e.ToString().ToLower()).OrderBy(e => e));
 
                     await commonRepo.SaveChangeLog(Header, schemeHeaderViewModel, Convert.ToInt64(schemeHeaderViewModel.SchemeID), "Scheme_Header", "");
-                    await SaveSchemeDetailChangeLog(Details, schemeHeaderViewModel.SchemeDetails);
+                    await SaveSchemeDetailChangeLog(Details, schemeHeaderViewModel.SchemeDetails ?? new List<SchemeDetailViewModel>());
                     response.message = "Scheme has been updated successfully.";
                     #endregion
                 }

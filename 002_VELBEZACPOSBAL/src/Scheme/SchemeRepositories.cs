@@ -81,22 +81,22 @@ namespace VELBEZA.CPOS.BAL.Scheme
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Scheme Title";
             }
-            else if (item.SM_DiscountType.Value < 0)
+            else if (item.SM_DiscountType == null || item.SM_DiscountType.Value < 0)
             {
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Discount Scheme Type";
             }
-            else if (item.SM_Scheme_Type.Value <= 0)
+            else if (item.SM_Scheme_Type == null || item.SM_Scheme_Type.Value <= 0)
             {
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Scheme Type";
             }
-            else if ((item.SM_Scheme_Type.Value == 1 || item.SM_Scheme_Type.Value == 3) && item.SM_DiscountOn.Value <= 0)
+            else if ((item.SM_Scheme_Type.Value == 1 || item.SM_Scheme_Type.Value == 3) && (item.SM_DiscountOn == null || item.SM_DiscountOn.Value <= 0))
             {
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Scheme On (Bill/Item)";
             }
-            else if (item.SM_EffectOn.Value <= 0)
+            else if (item.SM_EffectOn == null || item.SM_EffectOn.Value <= 0)
             {
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Scheme Effect On (Amount/Qty)";
@@ -132,7 +132,7 @@ namespace VELBEZA.CPOS.BAL.Scheme
                 validateScheme.Status = false;
                 validateScheme.message = "Please Enter Product";
             }
-            else if (item.SM_DiscountType.Value == 1 && item.Products != null)
+            else if (item.SM_DiscountType.Value == 1 && item.Products != null && item.Products.Count > 0)
             {
                 validateScheme.Status = false;
                 validateScheme.message = "Please Remove Free Product";

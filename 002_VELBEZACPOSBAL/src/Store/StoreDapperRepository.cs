@@ -48,7 +48,7 @@ namespace VELBEZA.CPOS.BAL.Store
                 object dataList = null;
                 await Task.Run(() =>
                 {
-                    int TotalPage = Convert.ToInt32(storeList.Count() / 30);
+                    int TotalPage = Convert.ToInt32(Math.Ceiling(storeList.Count() / 30.0));
                     dataList = storeList.OrderBy(t => t.Store_Id).Skip((30 * (pageNo - 1))).Take(30).Select(t => new Store_DetailVM
                     {
                         Store_Id = t.Store_Id,

@@ -255,6 +255,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 else
                 {
                     objAccountDetails = new AccountDetailProcess();
+                    response.Data = new { objAccountDetails, RemarksList };
                 }
             }
             catch (ArgumentException ex)
@@ -633,6 +634,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                                 }
                                 break;
                         }
+                        client.Dispose();
                     }
                 }
             }
@@ -644,7 +646,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
 
             return response;
         }
-        public async void SendNotificationImgType(string Imagetype, StoreDocumentStatus objStoreDocumentStatus)
+        public async Task SendNotificationImgType(string Imagetype, StoreDocumentStatus objStoreDocumentStatus)
         {
             string getstoreexecapi = await ExecuteScalarQueryAsync<string>("Select StoreExecutionLocalAPI from Configuration WITH(NOLOCK)", null, false, CommandType.Text);
             if (!string.IsNullOrEmpty(Imagetype))

@@ -20,7 +20,10 @@ namespace VELBEZA.CPOS.BAL.StoreTypePercentage
         private int UserId = 0;
         public StoreTypePercentageRepository(SELSALIN.CPOS.BAL.Core.UnitFactory.UnitOfWork _sync) : base(_sync)
         {
-
+            if (this.UOW != null && this.UOW.session != null)
+            {
+                UserId = Convert.ToInt32(this.UOW.session.UserId);
+            }
         }
          public async System.Threading.Tasks.Task<ApiResponse> SaveUpdateStoreTypePercentage(StoreTypeWisePercentage objStoreTypeWisePercentage)
         {

@@ -73,9 +73,9 @@ namespace VELBEZA.CPOS.BAL.TermsAndConditionsMaster
                         Header.StateNames = string.Join(",", StoreMapping.Where(e => e.StateName != null).OrderBy(e => e.StateName).Select(e => e.StateName.ToLower()).Distinct());
                         Header.StoreCodes = string.Join(",", StoreMapping.Where(e => e.StoreCode != null).OrderBy(e => e.StoreCode).Select(e => e.StoreCode.ToLower()).Distinct());
                         Header.StoreTypes = string.Join(",", StoreMapping.Where(e => e.StoreType != null).OrderBy(e => e.StoreType).Select(e => e.StoreType.ToLower()).Distinct());
-                        termsAndConditionsmodel.StateNames = string.Join(",", termsAndConditionsmodel.StateNames.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                        termsAndConditionsmodel.StoreCodes = string.Join(",", termsAndConditionsmodel.StoreCodes.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
-                        termsAndConditionsmodel.StoreTypes = string.Join(",", termsAndConditionsmodel.StoreTypes.Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                        termsAndConditionsmodel.StateNames = string.Join(",", (termsAndConditionsmodel.StateNames ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                        termsAndConditionsmodel.StoreCodes = string.Join(",", (termsAndConditionsmodel.StoreCodes ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
+                        termsAndConditionsmodel.StoreTypes = string.Join(",", (termsAndConditionsmodel.StoreTypes ?? "").Split(',').Distinct().ToArray().Select(e => e.ToString().ToLower()).OrderBy(e => e));
                         await commonRepo.SaveChangeLog(Header, termsAndConditionsmodel, Convert.ToInt64(termsAndConditionsmodel.TermsAndConditions_Id), "TermsAndConditionsMaster", "");
                         response.message = "Record Updated Successfully.";
 

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
+using VELBEZA.CPOS.BAL.Configuration;
 
 namespace VELBEZA.CPOS.BAL.Users
 {
@@ -72,7 +73,7 @@ namespace VELBEZA.CPOS.BAL.Users
                         lenght = Math.Min(10, MobileNo.Length);
                         MobileNo = MobileNo.Substring(MobileNo.Length - lenght);
                     }
-                    var OTP = (userName.Trim() == "+910000000000") ? "<TEST_OTP>" : CommonExtensions.GenerateOTPRandomNo(6);
+                    var OTP = (userName.Trim() == Config<string>.ReadKey("OTPTestMobileNo")) ? "<TEST_OTP>" : CommonExtensions.GenerateOTPRandomNo(6);
                     var param = new DynamicParameters();
                     param.Add("@status", "GetSMSTemplateByKey");
                     param.Add("@smstemplatekey", "LoginOTP");
@@ -97,7 +98,7 @@ namespace VELBEZA.CPOS.BAL.Users
                         };
 
                         var smsResp = await sms.SendAsync(request);
-                        var response = new ApiResponse();
+                        response = new ApiResponse();
                         response.Data = smsResp.Data;
                         response.message = Convert.ToString(smsResp.ErrorDescription);
 
@@ -145,7 +146,7 @@ namespace VELBEZA.CPOS.BAL.Users
             response = IsValidUser(user);
             if (response.Status == true)
             {
-                if (userOtp.OTP == user.OTP)
+                if (!string.IsNullOrEmpty(user.OTP) && userOtp.OTP == user.OTP && user.OTPGenerateTime?.AddMinutes(30) > DateTime.Now)
                 {
                     var param = getParam(user.UserId);
                     await SqlQueryCRUDAsync("UPDATE AspNetUsers SET OTP = NULL,OTPAccessFailedCount=NULL, OTPGenerateTime=NULL WHERE UserId=@UserId", param);
@@ -159,6 +160,7 @@ namespace VELBEZA.CPOS.BAL.Users
                     param.Add("@OTPAccessFailedCount", (user.OTPAccessFailedCount ?? 0) + 1);
                     await SqlQueryCRUDAsync(" UPDATE AspNetUsers SET OTPAccessFailedCount = @OTPAccessFailedCount,LockoutEndDateUtc = GETDATE() WHERE UserId=@UserId; ", param);
 
+                    response.Status = false;
                     response.message = "Please Enter Valid OTP!";
                 }
             }

@@ -2,6 +2,7 @@ using VELBEZA.CPOS.BAL.Common;
 using VELBEZA.CPOS.BAL.Configuration;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
+using Ethics.HelperModules.DataContext;
 using Ethics.HelperModules.ExtensionMethods;
 using System;
 using System.Data;
@@ -26,6 +27,7 @@ namespace VELBEZA.CPOS.BAL.WelcomeKit
                 response = await ValidationWelcomeKit(welcomekit);
                 if (response.Status == true)
                 {
+                    SetTransaction = Transaction.Begin;
                     int id = await ExecuteScalarQueryAsync<int>(sp_Name, getWelcomekitSqlParam((welcomekit.Wel_Id > 0) ? "Update" : "Insert", welcomekit), commandType: CommandType.StoredProcedure);
                     if (id > 0)
                     {
@@ -46,6 +48,7 @@ namespace VELBEZA.CPOS.BAL.WelcomeKit
                         }
                         response.message = "Record Saved Successfully";
                         response.Data = id;
+                        SetTransaction = Transaction.Commit;
                     }
                     else
                     {
@@ -54,8 +57,9 @@ namespace VELBEZA.CPOS.BAL.WelcomeKit
 
                 }
             }
-            catch (AggregateException Ex)
+            catch (Exception Ex)
             {
+                SetTransaction = Transaction.RollBack;
                 response.Status = false;
                 response.message = Ex.Message;
             }

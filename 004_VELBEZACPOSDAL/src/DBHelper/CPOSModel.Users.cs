@@ -12,6 +12,7 @@ namespace VELBEZA.CPOS.DAL.DBHelper
         public string PhoneNumber { get; set; }
         public Nullable<System.DateTime> LockoutEndDateUtc { get; set; }
         public Nullable<int> OTPAccessFailedCount { get; set; }
+        public Nullable<System.DateTime> OTPGenerateTime { get; set; }
     }
 
     public class AspNetRole
