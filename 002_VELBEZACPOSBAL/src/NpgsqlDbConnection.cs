@@ -114,7 +114,7 @@ namespace VELBEZA.CPOS.BAL
             }
             catch (Exception ex)
             {
-                throw ex.InnerException;
+                throw ex.InnerException ?? ex;
             }
         }
 
@@ -134,7 +134,7 @@ namespace VELBEZA.CPOS.BAL
             }
             catch (Exception ex)
             {
-                throw ex.InnerException;
+                throw ex.InnerException ?? ex;
             }
         }
 
@@ -269,7 +269,7 @@ namespace VELBEZA.CPOS.BAL
             }
             catch (Exception ex)
             {
-                throw ex.InnerException;
+                throw ex.InnerException ?? ex;
             }
         }
         public object DataOperationText(string commandText,NpgsqlTransaction transDb = null)
@@ -289,6 +289,8 @@ namespace VELBEZA.CPOS.BAL
             }
         }
         public void Dispose()
-        { }
+        {
+            Con?.Dispose();
+        }
     }
 }

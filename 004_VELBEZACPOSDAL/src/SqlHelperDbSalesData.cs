@@ -75,7 +75,7 @@ namespace VELBEZA.CPOS.DAL
             sqlparameter.ParameterName = ParaName;
             if (value == null || value == DBNull.Value)
             {
-                value = DBNull.Value;
+                sqlparameter.Value = DBNull.Value;
             }
             else
             {

@@ -119,6 +119,17 @@ namespace VELBEZA.CPOS.Tests
         }
 
         [Fact]
+        public async Task SavePoItemDetails_ItemWithoutBehalfOf_UpdatesItsWarehouseStockAndAddsNoLine()
+        {
+            var draftId = Draft(Unique("S"), "G1");
+
+            var result = await Send(HttpMethod.Post, "savepoitemdetails", new { PO_Id = draftId, PO_status = 2, POdetails = new[] { Item(LineKey(draftId, "G1"), "G1", 60, 0, null) } });
+
+            Assert.True((bool)result["Status"]);
+            Assert.Equal("1:80.000", Scalar("SELECT CONCAT(COUNT(*), ':', MAX(suratstkqty)) FROM PoItemDetail_Draft WHERE Po_DraftId = @p0", draftId));
+        }
+
+        [Fact]
         public async Task SavePoItemDetails_OtherStatus_OnlyUpdatesTheDraft()
         {
             var draftId = Draft(Unique("S"), "D1");

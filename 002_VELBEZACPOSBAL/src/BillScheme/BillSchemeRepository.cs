@@ -35,7 +35,7 @@ namespace VELBEZA.CPOS.BAL.BillScheme
             {
                 List<BillSchemeMasterVM> objBillSchemeMasterVM;
                 List<SqlParameter> param = new List<SqlParameter>();
-                if (filter.FilterArray != null && filter.FilterArray.Count > 1)
+                if (filter.FilterArray != null && filter.FilterArray.Count > 0)
                 {
                     string sqlStr = await _objContext.Database.SqlQuery<string>("EXEC [Filter_BillScheme] " + commonParameter, getFilterParam(filter)).FirstOrDefaultAsync();
 

@@ -43,7 +43,7 @@ namespace VELBEZA.CPOS.BAL.Catagory
             try
             {
                
-                if (objcat != null && string.IsNullOrEmpty(objcat.ProductCatName))
+                if (objcat == null || string.IsNullOrEmpty(objcat.ProductCatName))
                 {
                     response.Status = false;
                     response.message = "Please Enter Catagory";

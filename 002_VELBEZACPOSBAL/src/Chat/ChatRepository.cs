@@ -68,6 +68,9 @@ namespace VELBEZA.CPOS.BAL.Chat
                     client.BaseAddress = new Uri(getstoreexecapi);
                     var querystring = "api/chat/uploadfile?ChatId=" + data;
                     var response = await client.PostAsJsonAsync(querystring, objChat.Attachment);
+                    this.response.Status = response.IsSuccessStatusCode;
+                    response.Dispose();
+                    client.Dispose();
                 }
             }
             return this.response;
@@ -85,8 +88,11 @@ namespace VELBEZA.CPOS.BAL.Chat
                 {
                     FileContent = client.DownloadString(storeExecutionUrl + ChatId.ToString().Trim() + ".txt");
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Ethics.HelperModules.Logging.Logger.Log(ex);
+                    response.Status = false;
+                    response.message = "Something went wrong";
                 }
             }
             if (!string.IsNullOrEmpty(FileContent))

@@ -48,7 +48,7 @@ namespace VELBEZA.CPOS.BAL.Common
             };
             doc.Id = await ExecuteScalarQueryAsync<int>(spName, getParameter("InActiveById", doc), null, CommandType.StoredProcedure);
             response.Data = doc;
-            getFileDirectory(Convert.ToString(doc.RefId), "", type.ToString(), true);
+            getFileDirectory(Convert.ToString(doc.RefId), Convert.ToString(doc.RefId), type.ToString(), true);
             return response;
         }
 
@@ -58,16 +58,18 @@ namespace VELBEZA.CPOS.BAL.Common
             if (width > 0 && height > 0)
             {
                 Bitmap orgImg = new Bitmap(img);
-                Bitmap rsImg = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-                rsImg = orgImg;
+                Bitmap rsImg = orgImg;
                 rsImg.SetResolution(80, 80);
                 img = (System.Drawing.Image)rsImg.GetThumbnailImage(width, height, null, IntPtr.Zero);
+                orgImg.Dispose();
             }
 
 
             EncoderParameters encParams = new EncoderParameters(1);
             encParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
             img.Save(fileName, GetCodecInfo("image/png"), encParams);
+            if (width > 0 && height > 0)
+                img.Dispose();
         }
 
 

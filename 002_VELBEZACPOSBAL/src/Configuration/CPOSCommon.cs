@@ -45,7 +45,7 @@ namespace VELBEZA.CPOS.BAL.Configuration
                 {
                     command.CommandText = query;
                     command.CommandType = commandType;
-                    foreach (var source in param as IEnumerable<IDataParameter> ?? Enumerable.Empty<IDataParameter>())
+                    foreach (IDataParameter source in (System.Collections.IEnumerable)param ?? Enumerable.Empty<IDataParameter>())
                     {
                         var parameter = command.CreateParameter();
                         parameter.ParameterName = source.ParameterName;

@@ -16,6 +16,10 @@ namespace VELBEZA.CPOS.BAL.DocumentLibrary
         Int32 UserId = 0;
         public DocumentLibraryRepository(UnitOfWork _sync) : base(_sync)
         {
+            if (this.UOW != null && this.UOW.session != null)
+            {
+                UserId = Convert.ToInt32(this.UOW.session.UserId);
+            }
         }
         public async Task<ApiResponse> Save(VELBEZA.CPOS.DAL.ViewModel.DocumentLibrary documentlibrary)
         {

@@ -10,7 +10,7 @@ namespace VELBEZA.CPOS.BAL.Mapper
     {
         public PosOpeningSalePurchaseMapper()
         {
-            TinyMapper.Bind<OpeningSalesPurchase, PosOpeningSalePurchaseModel>();
+            TinyMapper.Bind<PosOpeningSalePurchaseModel, OpeningSalesPurchase>();
         }
 
         public OpeningSalesPurchase Map(PosOpeningSalePurchaseModel model)

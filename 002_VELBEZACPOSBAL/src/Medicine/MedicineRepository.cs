@@ -143,7 +143,7 @@ namespace VELBEZA.CPOS.BAL.Medicine
         {
 
             List<MedicineStockDetailVM> result;
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
 
                 var sqlQry = await _objContext.Database.SqlQuery<string>("EXEC [CPOS_Medicine_MedicineStockList] " + commonParameter,
@@ -337,7 +337,7 @@ namespace VELBEZA.CPOS.BAL.Medicine
         {
             List<PosMedicineStockVM> result;
 
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
 
                 var sqlQry = await _objContext.Database.SqlQuery<string>("EXEC [CPOS_StoreStockList] " + commonParameter,

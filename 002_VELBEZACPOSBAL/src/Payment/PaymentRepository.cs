@@ -140,7 +140,7 @@ namespace VELBEZA.CPOS.BAL.Payment
         /// <returns></returns>
         public async Task<ApiResponse> CPOS_GetPaymentOutstandingDetail(CposFilter storeFilter)
         {
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
                 var sqlQry = await _objContext.Database
                   .SqlQuery<string>("EXEC [CPOS_Payment_GetPaymentOutstandingList] " + commonParameter,
@@ -163,7 +163,11 @@ namespace VELBEZA.CPOS.BAL.Payment
                     {
                         if (item.Key == "pod_Date_from")
                         {
-                            where += " (Cast(Pod_Date as date) >= CAST(@pod_Date_from as Date) AND Cast(Pod_Date as date) <=  CAST(@pod_Date_to as date)) AND ";
+                            where += " Cast(Pod_Date as date) >= CAST(@pod_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Pod_Date as date) <=  CAST(@pod_Date_to as date) AND ";
                         }
                     }
                     else

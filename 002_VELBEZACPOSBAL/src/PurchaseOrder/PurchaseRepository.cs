@@ -69,6 +69,8 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                     reader.NextResult();
 
                     var details = ((IObjectContextAdapter)this._objContext).ObjectContext.Translate<PoItemDetail>(reader, "PoItemDetails", System.Data.Entity.Core.Objects.MergeOption.AppendOnly).ToList();
+                    reader.Close();
+                    _objContext.Database.Connection.Close();
                     foreach (var po in headers)
                     {
                         poobj.Add(new PoHeadersVM
@@ -170,7 +172,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
         public async Task<ApiResponse> GetStorePoOrder(CposFilter storeFilter)
         {
 
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
                 string paramQuery = await _objContext.Database.SqlQuery<string>(@"EXEC [CPOS_POS_PurchaseOrderList] " + commonParameter,
                getFilterParam(storeFilter, CPOSEnum.PoOrderList)).FirstOrDefaultAsync();
@@ -193,14 +195,22 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                     {
                         if (storeFilterItem.Key == "po_Date_from")
                         {
-                            where = where + " (Cast(po.DateOfApprovedOrReject as date) >= CAST(@po_Date_from as Date) AND Cast(po.DateOfApprovedOrReject as date) <=  CAST(@po_Date_to as date)) AND ";
+                            where = where + " Cast(po.DateOfApprovedOrReject as date) >= CAST(@po_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where = where + " Cast(po.DateOfApprovedOrReject as date) <=  CAST(@po_Date_to as date) AND ";
                         }
                     }
                     else if (storeFilterItem.Key == "po_SyncDate_from" || storeFilterItem.Key == "po_SyncDate_to")
                     {
                         if (storeFilterItem.Key == "po_SyncDate_from")
                         {
-                            where = where + " (Cast(po.po_SyncDate as date) >= CAST(@po_SyncDate_from as Date) AND Cast(po.po_SyncDate as date) <=  CAST(@po_SyncDate_to as date)) AND ";
+                            where = where + " Cast(po.po_SyncDate as date) >= CAST(@po_SyncDate_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where = where + " Cast(po.po_SyncDate as date) <=  CAST(@po_SyncDate_to as date) AND ";
                         }
                     }
                     else if (storeFilterItem.Key == "statusMarkAsStr")
@@ -231,7 +241,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                     {
                         where = where + $" po.{storeFilterItem.Key} LIKE @{storeFilterItem.Key} ESCAPE '~' AND ";
                     }
-                    param.Add((storeFilterItem.Key == "po_Date_from" || storeFilterItem.Key == "po_Date_to" || storeFilterItem.Key == "po_SyncDate_from" || storeFilterItem.Key == "po_SyncDate_to") ? storeFilterItem.Value.ToSqlParameter("@" + storeFilterItem.Key) : (storeFilterItem.Value).ToLike().ToSqlParameter("@" + storeFilterItem.Key));
+                    param.Add((storeFilterItem.Key == "po_Date_from" || storeFilterItem.Key == "po_Date_to" || storeFilterItem.Key == "po_SyncDate_from" || storeFilterItem.Key == "po_SyncDate_to" || storeFilterItem.Key == "statusMarkAsStr") ? storeFilterItem.Value.ToSqlParameter("@" + storeFilterItem.Key) : (storeFilterItem.Value).ToLike().ToSqlParameter("@" + storeFilterItem.Key));
                 }
                 where = where.Trim().Substring(0, where.Length - 5);
                 result = result.Replace("1=1", where);
@@ -406,6 +416,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                     string strPath = AppDomain.CurrentDomain.BaseDirectory + "Logs\\ErrorLog.txt";
                     var strMessage = Environment.NewLine + DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt") + " Purchase Order Sync : " + cmdEx.Message;
                     System.IO.File.AppendAllText(strPath, strMessage);
+                    throw;
                 }
 
                 return 1;
@@ -604,14 +615,14 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                 }
                 catch (DbEntityValidationException dbex)
                 {
-                    transaction.Rollback();
+                    if (transaction.UnderlyingTransaction.Connection != null) transaction.Rollback();
                     Logger.Log(dbex, LogType.Error);
                     throw dbex;
                 }
                 catch (Exception ex)
                 {
 
-                    transaction.Rollback();
+                    if (transaction.UnderlyingTransaction.Connection != null) transaction.Rollback();
                     Logger.Log(ex, LogType.Error);
                     throw ex;
                 }
@@ -648,14 +659,14 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                 }
                 catch (DbEntityValidationException dbex)
                 {
-                    transaction.Rollback();
+                    if (transaction.UnderlyingTransaction.Connection != null) transaction.Rollback();
                     Logger.Log(dbex, LogType.Error);
                     throw dbex;
                 }
                 catch (Exception ex)
                 {
 
-                    transaction.Rollback();
+                    if (transaction.UnderlyingTransaction.Connection != null) transaction.Rollback();
                     Logger.Log(ex, LogType.Error);
                     throw ex;
                 }
@@ -717,7 +728,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                 _objContext.Database.ExecuteSqlCommand("EXEC SP_PO_STATUS_HISTORY @Ps_Po_Id,@Ps_User_Id,@Ps_Remarks,@Ps_Status_id,@Ps_Reason_id",
                     new SqlParameter("@Ps_Po_Id", poObj.Id),
                     new SqlParameter("@Ps_User_Id", userId),
-                    new SqlParameter("@Ps_Remarks", poObj.Remark),
+                    new SqlParameter("@Ps_Remarks", (object)poObj.Remark ?? DBNull.Value),
                     new SqlParameter("@Ps_Status_id", poObj.StatusMarkAs),
                     new SqlParameter("@Ps_Reason_id", poObj.StatusReasonId ?? 0));
                 return userId;
@@ -797,10 +808,12 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                 catch (DbEntityValidationException dbex)
                 {
                     Logger.Log(dbex, LogType.Error);
+                    throw;
                 }
                 catch (Exception)
                 {
                     Logger.Log("Error Data \n Pr Header" + JsonConvert.SerializeObject(prHeaders) + "\n Pr Detail : " + JsonConvert.SerializeObject(prDetails), LogType.Error);
+                    throw;
                 }
             }
             

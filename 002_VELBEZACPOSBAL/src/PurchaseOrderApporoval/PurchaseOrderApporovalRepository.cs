@@ -35,7 +35,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrderApporoval
                     int pokey    ;
                     foreach (var item in obj.POdetails)
                     {
-                        if (item.behalfofMedicine == "")
+                        if (string.IsNullOrEmpty(item.behalfofMedicine))
                         {
                             await SevePOdetails("UpdateWHPOdetails", 0, obj.PO_Id, item.PO_ItemId, "", item.suratWHQty, item.bilaspurWHqty, "");
                         }

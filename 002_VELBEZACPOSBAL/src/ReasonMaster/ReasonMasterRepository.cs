@@ -58,6 +58,8 @@ namespace VELBEZA.CPOS.BAL.ReasonMaster
             catch (Exception ex)
             {
                 Logger.Log(ex);
+                response.Status = false;
+                response.message = "Something went wrong";
             }
             return response;
         }

@@ -200,6 +200,8 @@ namespace VELBEZA.CPOS.BAL.ReturnBatch
                 var reader = await QueryMultiple("USP_ReturnBatchHeader_Operation", GetReturnBatchPara("GetDetail", new ReturnBatchHeader { Id = id }), CommandType.StoredProcedure);
                 var returnBatchHeaderDetail = new ReturnBatchHeaderDetail();
                 var headerDetail = reader.Read<ReturnBatchHeader>().FirstOrDefault();
+                if (headerDetail == null)
+                    return response;
                 var storeDetail = reader.Read<StoreCodeWiseAllData>().ToList();
                 List<object> headerMappingDetail = new List<object>();
                 if (headerDetail.Type != ReturnBatchType.ByStore)

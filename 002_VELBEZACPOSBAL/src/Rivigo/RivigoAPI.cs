@@ -88,6 +88,11 @@ namespace VELBEZA.CPOS.BAL.Rivigo
                         result.message = printResult.status + ":" + printResult.statusCode + " --> " + printResult.errorMessage;
                     }
                 }
+                else
+                {
+                    result.Status = false;
+                    result.message = printResponse.ToString();
+                }
             }
             else
             {
@@ -357,8 +362,8 @@ namespace VELBEZA.CPOS.BAL.Rivigo
                     packaging = "BUNDLE",
                     contents = "Chemicals",
                     isFragile = true,
-                    totalBoxes = rivigo[0].Sih_No_Of_Box??0,
-                    weight = rivigo[0].Sih_Tot_Weight??0,
+                    totalBoxes = rivigo.Sum(t => t.Sih_No_Of_Box ?? 0),
+                    weight = rivigo.Sum(t => t.Sih_Tot_Weight ?? 0),
                     unit = "IN" 
                 };
             }

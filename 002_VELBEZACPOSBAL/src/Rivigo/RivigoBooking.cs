@@ -75,6 +75,8 @@ namespace VELBEZA.CPOS.BAL.Rivigo
             objRivigoVm = new RivigoBookingSPModel("GET_BOOKING_DETAILS");
             objRivigoVm.RB_BOOKING_ID = BookingId;       
             var rivigo = await _objContext.Database.SqlQuery<RivigoRequestVM>(sqlRivigoSP, objRivigoVm.getSqlParameter).FirstOrDefaultAsync();
+            if (rivigo == null)
+                return new ApiResponse(false) { message = "Booking id not found" };
             rivigo.DocType = docType;
             rivigo.BookingId = BookingId;
             return PrintDocument(rivigo);

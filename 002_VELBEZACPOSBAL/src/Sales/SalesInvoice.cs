@@ -92,6 +92,8 @@ namespace VELBEZA.CPOS.BAL.Sales
                     var polist = ((IObjectContextAdapter)_objContext).ObjectContext.Translate<vwSalesInvoiceHeader>(sortedpodetailList).ToList();
                                 sortedpodetailList.NextResult();
                     var podetailList = ((IObjectContextAdapter)_objContext).ObjectContext.Translate<vwSalesInvoiceItemDetail>(sortedpodetailList).ToList();
+                    sortedpodetailList.Close();
+                    _objContext.Database.Connection.Close();
                                 return polist.Select(poHeader => new { poHeader, poDetail = podetailList.Where(poDetail => poDetail.Sid_Sih_Key == poHeader.Sih_Key).ToList() });
 
                 }
@@ -121,6 +123,7 @@ namespace VELBEZA.CPOS.BAL.Sales
         public async Task<int> InsertPatientMaster(List<PatientMaster_POSModel> Data)
         {
             List<PatientMaster_POS> PatientMaster = new PatientMaster_POSMapper().MapListOrEmpty(Data);
+            int saved = 0;
             foreach (var item in PatientMaster)
             {
                 var entity = _objContext.PatientMaster_POS.FirstOrDefault(x => x.Store_Code == item.Store_Code && x.Pm_Id == item.Pm_Id);
@@ -142,10 +145,10 @@ namespace VELBEZA.CPOS.BAL.Sales
                     _objContext.PatientMaster_POS.Add(item);
                 }
 
-                await _objContext.SaveChangesAsync();
+                saved += await _objContext.SaveChangesAsync();
 
             }
-            return await _objContext.SaveChangesAsync();
+            return saved + await _objContext.SaveChangesAsync();
         }
         public async Task<int> InsertPosSalesData(PosSalesData posSales)
         {
@@ -258,7 +261,7 @@ namespace VELBEZA.CPOS.BAL.Sales
                                 entity.Sih_Remark = soHeader.Sih_Remark;
                                 entity.Sih_UpdatedBy = soHeader.Sih_UpdatedBy;
                                 entity.Sih_UpdatedOn = soHeader.Sih_UpdatedOn;
-                                entity.Sih_YearId = entity.Sih_YearId;
+                                entity.Sih_YearId = soHeader.Sih_YearId;
                                 entity.Sih_Cust_Code = Convert.ToString(soHeader.Sih_Cust_Code);
                             }
                             else
@@ -352,7 +355,7 @@ namespace VELBEZA.CPOS.BAL.Sales
         {
             List<POS_SalesInvoiceHeader_Result> list;
 
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
                 var sqlQry = await _objContext.Database
                    .SqlQuery<string>("EXEC [CPOS_POS_SalesInvoiceHeader] " + commonParameter, getFilterParam(storeFilter, CPOSEnum.XML)).FirstOrDefaultAsync();
@@ -377,7 +380,11 @@ namespace VELBEZA.CPOS.BAL.Sales
                     {
                         if (filter.Key == "sih_Date_from")
                         {
-                            where += " (Cast(A.Sih_Date as date) >= CAST(@sih_Date_from as Date) AND Cast(A.Sih_Date as date) <=  CAST(@sih_Date_to as date)) AND ";
+                            where += " Cast(A.Sih_Date as date) >= CAST(@sih_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(A.Sih_Date as date) <=  CAST(@sih_Date_to as date) AND ";
                         }
                     }
                     else
@@ -410,7 +417,7 @@ namespace VELBEZA.CPOS.BAL.Sales
         {
             List<SalesInvoiceHeaderModel> list;
 
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
                 var sqlQry = await _objContext.Database
                    .SqlQuery<string>("EXEC [CPOS_SAP_SalesInvoiceHeader] " + commonParameter, getFilterParam(storeFilter, CPOSEnum.XML)).FirstOrDefaultAsync();
@@ -431,14 +438,22 @@ namespace VELBEZA.CPOS.BAL.Sales
                     {
                         if (filter.Key == "sih_Date_from")
                         {
-                            where += " (Cast(Sih_Date as date) >= CAST(@sih_Date_from as Date) AND Cast(Sih_Date as date) <=  CAST(@sih_Date_to as date)) AND ";
+                            where += " Cast(Sih_Date as date) >= CAST(@sih_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(Sih_Date as date) <=  CAST(@sih_Date_to as date) AND ";
                         }
                     }
                     else if (filter.Key == "sih_DueDate_from" || filter.Key == "sih_DueDate_to")
                     {
                         if (filter.Key == "sih_DueDate_from")
                         {
-                            where += " (Cast(sih_DueDate as date) >= CAST(@sih_DueDate_from as Date) AND Cast(sih_DueDate as date) <=  CAST(@sih_DueDate_to as date)) AND ";
+                            where += " Cast(sih_DueDate as date) >= CAST(@sih_DueDate_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(sih_DueDate as date) <=  CAST(@sih_DueDate_to as date) AND ";
                         }
                     }
                     else
@@ -669,7 +684,7 @@ namespace VELBEZA.CPOS.BAL.Sales
         {
             List<CPOSSalesMISReport> list;
 
-            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 1)
+            if (storeFilter.FilterArray != null && storeFilter.FilterArray.Count > 0)
             {
                 var sqlQry = await _objContext.Database
                    .SqlQuery<string>("EXEC [CPOS_SalesMISReport] " + commonParameter, getFilterParam(storeFilter, CPOSEnum.XML)).FirstOrDefaultAsync();
@@ -698,7 +713,11 @@ namespace VELBEZA.CPOS.BAL.Sales
                     {
                         if (filter.Key == "po_Date_from")
                         {
-                            where += " (Cast(POH.Po_Date as date) >= CAST(@po_Date_from as Date) AND Cast(POH.Po_Date as date) <=  CAST(@po_Date_to as date)) AND ";
+                            where += " Cast(POH.Po_Date as date) >= CAST(@po_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(POH.Po_Date as date) <=  CAST(@po_Date_to as date) AND ";
                         }
                     }
                     else if (filter.Key == "orderFrom")
@@ -709,7 +728,11 @@ namespace VELBEZA.CPOS.BAL.Sales
                     {
                         if (filter.Key == "sih_Date_from")
                         {
-                            where += " (Cast(SIH.Sih_Date as date) >= CAST(@sih_Date_from as Date) AND Cast(SIH.Sih_Date as date) <=  CAST(@sih_Date_to as date)) AND ";
+                            where += " Cast(SIH.Sih_Date as date) >= CAST(@sih_Date_from as Date) AND ";
+                        }
+                        else
+                        {
+                            where += " Cast(SIH.Sih_Date as date) <=  CAST(@sih_Date_to as date) AND ";
                         }
                     }
                     else

@@ -115,6 +115,7 @@ namespace VELBEZA.CPOS.BAL.UserRights
 
         public async Task<object> SaveUserRights(UserRightsSave userRights)
         {
+            using (var transaction = _objContext.Database.BeginTransaction())
             try
             {
                 if (userRights.UserId > 0)
@@ -132,6 +133,7 @@ namespace VELBEZA.CPOS.BAL.UserRights
                                 userRights.LoggedInUserId.ToSqlParameter("@CreatedBy"));
                     }
                 }
+                transaction.Commit();
                 return 0;
             }
             catch (SqlException ex)
@@ -142,6 +144,7 @@ namespace VELBEZA.CPOS.BAL.UserRights
 
         public async Task<object> SaveRoleRights(UserRightsSave userRights)
         {
+            using (var transaction = _objContext.Database.BeginTransaction())
             try
             {
                 if (!string.IsNullOrEmpty(userRights.RoleName))
@@ -159,6 +162,7 @@ namespace VELBEZA.CPOS.BAL.UserRights
                                 userRights.LoggedInUserId.ToSqlParameter("@CreatedBy"));
                     }
                 }
+                transaction.Commit();
                 return 1;
             }
             catch (SqlException ex)

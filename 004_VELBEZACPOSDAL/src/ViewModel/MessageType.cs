@@ -5,6 +5,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         Text = 0,
         Image = 1,
         Audio = 2,
-        Video = 2
+        Video = 3
     }
 }

@@ -7,7 +7,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
     {
         public StoreDeatailModel()
         {
-            List<StoreDocumentLibrary> std = new List<StoreDocumentLibrary>();
+            std = new List<StoreDocumentLibrary>();
             
         }
         public bool? IsBlocked { get; set; }

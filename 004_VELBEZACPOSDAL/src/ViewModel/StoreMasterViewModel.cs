@@ -331,7 +331,7 @@ namespace VELBEZA.CPOS.DAL.ViewModel
             objary = null;
         }
         public int? Type { get; set; }
-        public string TypeDetails { get { return string.Join(",", objary.Select(x => x.storecode)); } }
+        public string TypeDetails { get { return string.Join(",", (objary ?? new StoreCodeWisePercentage[0]).Select(x => x.storecode)); } }
         public long? UserId { get; set; }
         public decimal storePercentage { get; set; }
         public StoreCodeWisePercentage[] objary { get; set; }
@@ -362,6 +362,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         [IgnoreLogging]
         public string[] aryselectedVendors { get; set; }
 
-        public string selectedVendors { get { return string.Join(",", aryselectedVendors); } }
+        public string selectedVendors { get { return string.Join(",", aryselectedVendors ?? new string[0]); } }
     }
 }
