@@ -250,13 +250,12 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                         ImageStatus imagestatus = new ImageStatus();
                         objAccountDetails.lstaccountstockpaymentpic.Add(imagestatus);
                     }
-                    response.Data = new { objAccountDetails, RemarksList };
                 }
                 else
                 {
                     objAccountDetails = new AccountDetailProcess();
-                    response.Data = new { objAccountDetails, RemarksList };
                 }
+                response.Data = new { objAccountDetails, RemarksList };
             }
             catch (ArgumentException ex)
             {
