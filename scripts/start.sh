@@ -6,7 +6,7 @@ ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 RUN_DIR="${CPOS_RUN_DIR:-/tmp/velbeza-cpos}"
 PORT="${CPOS_PORT:-8080}"
 FCGI_PORT="${CPOS_FCGI_PORT:-9000}"
-WEB="$ROOT/001_VELBEZACPOSAPIControllers"
+WEB="$ROOT/VELBEZA.CPOS.API"
 cd "$ROOT"
 scripts/install.sh
 dotnet build "$WEB/VELBEZA.CPOS.API.csproj"

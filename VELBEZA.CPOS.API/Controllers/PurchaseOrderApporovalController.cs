@@ -24,10 +24,10 @@ namespace VELBEZA.CPOS.API.Controllers
 
         #endregion
         #region Public Constructor
-        public PurchaseOrderApporovalController(IPurchaseOrderApporovalRepository couponCodeMasterRepository)
+        public PurchaseOrderApporovalController(IPurchaseOrderApporovalRepository purchaseOrderApporovalRepository)
         {
             //Note: Instance already created on Bootstraper
-            _repository = couponCodeMasterRepository;
+            _repository = purchaseOrderApporovalRepository;
         }
         #endregion
 
