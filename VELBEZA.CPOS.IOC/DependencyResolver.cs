@@ -39,9 +39,6 @@ namespace VELBEZA.CPOS.IOC
             builder.Register<PaymentRepository>(c => new PaymentRepository(c.Resolve<CPOSEntities>()))
                   .As<IPaymentRepository>();
 
-            builder.Register<UserRepository>(c => new UserRepository(c.Resolve<CPOSEntities>()))
-                  .As<IUserRepository>();
-
             builder.Register<PurchaseParserRepository>(c => new PurchaseParserRepository(c.Resolve<CPOSEntities>()))
                    .As<IParseXMLRepository>();
 
