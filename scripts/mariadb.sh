@@ -12,7 +12,7 @@ DATA_DIR="$RUN_DIR/mariadb"
 SOCKET="$RUN_DIR/mariadb.sock"
 PID_FILE="$RUN_DIR/mariadb.pid"
 LOG_FILE="$RUN_DIR/mariadb.log"
-SCHEMA="$ROOT/004_VELBEZACPOSDAL/Database/CPOS.sql"
+SCHEMA="$ROOT/VELBEZA.CPOS.DAL/Database/CPOS.sql"
 
 # Prints the server's pid when it is running, else nothing (and returns 1).
 running_pid() {
