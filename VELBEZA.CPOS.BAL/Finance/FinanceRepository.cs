@@ -16,7 +16,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using XLConvert=System.Convert;
 
 namespace VELBEZA.CPOS.BAL.Finance
 {
@@ -275,7 +274,7 @@ namespace VELBEZA.CPOS.BAL.Finance
                     new XElement("month", dataTable.Rows[i][2]),
                     new XElement("utcNumber", dataTable.Rows[i][3]),
                     new XElement("amount", dataTable.Rows[i][4]),
-                    new XElement("date", DateTime.Parse(XLConvert.ToString(dataTable.Rows[i][5])).ToString("yyyy-MM-dd")),
+                    new XElement("date", DateTime.Parse(Convert.ToString(dataTable.Rows[i][5])).ToString("yyyy-MM-dd")),
                     new XElement("UserId", userId));
                 root.Add(childElement);
             }
@@ -286,7 +285,7 @@ namespace VELBEZA.CPOS.BAL.Finance
             TransactionNumber.Direction = ParameterDirection.Output;
 
             await _objContext.Database.ExecuteSqlCommandAsync("EXEC InsertIncentiveDataFromXML @xmlData,@TransactionNumber OUTPUT", xmlData, TransactionNumber);
-            return XLConvert.ToInt32(TransactionNumber.Value);
+            return Convert.ToInt32(TransactionNumber.Value);
         }
     }
 }

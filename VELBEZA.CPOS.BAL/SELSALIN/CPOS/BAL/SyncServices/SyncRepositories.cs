@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using SELSALIN.CPOS.BAL.Core.UnitFactory;
-using XMLHelper = Ethics.HelperModules.ExtensionMethods;
 
 namespace SELSALIN.CPOS.BAL.SyncServices
 {
