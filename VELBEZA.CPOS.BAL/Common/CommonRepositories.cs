@@ -89,7 +89,7 @@ namespace VELBEZA.CPOS.BAL.Common
 
                 using (System.IO.MemoryStream ms = getReportMemoryStream(filter, type, export))
                 {
-                    if (type == 87)
+                    if (type == (int)CPOSEnum.DebitNote)
                     {
                         byte[] Bytes = ms.ToArray();
                         using (FileStream stream = new FileStream(strAbsPath, FileMode.Create))
@@ -155,7 +155,7 @@ namespace VELBEZA.CPOS.BAL.Common
             LocalReport lc = new LocalReport();
             switch ((CPOSEnum)type)
             {
-                case CPOSEnum.CustomerWiseSalesPurchaseSummary:
+                case CPOSEnum.Customer_Wise_Sales_Purchase_Summary:
                     ds = getData(type, filter);
                     if (validateDataSet(ds))
                     {
@@ -211,7 +211,7 @@ namespace VELBEZA.CPOS.BAL.Common
                     break;
             }
             reportHeaderName = "Report Generated on:" + DateTime.Now;
-            if (type != 87)
+            if (type != (int)CPOSEnum.DebitNote)
             {
                 ReportParameter[] rptParams = new ReportParameter[2];
                 rptParams[0] = new ReportParameter("ReportHeader", reportHeaderName, true);
@@ -270,7 +270,7 @@ namespace VELBEZA.CPOS.BAL.Common
                 sqlComm.Connection = cnnn;
                 switch ((CPOSEnum)type)
                 {
-                    case CPOSEnum.CustomerWiseSalesPurchaseSummary:
+                    case CPOSEnum.Customer_Wise_Sales_Purchase_Summary:
                         {
                             sqlComm.Parameters.Add(new SqlParameter("@FromDate", filter.FilterArray.Where(t => t.Key == "searchDate_from").Select(t => t.Value).FirstOrDefault()));
                             sqlComm.Parameters.Add(new SqlParameter("@ToDate", filter.FilterArray.Where(t => t.Key == "searchDate_to").Select(t => t.Value).FirstOrDefault()));
@@ -452,7 +452,7 @@ namespace VELBEZA.CPOS.BAL.Common
                 }
                 else
                 {
-                    if (type == 101)
+                    if (type == (int)CPOSEnum.Todayusers)
                     {
                         var lstTodayusers = await SqlQueryToListAsync<Todayusers>(sqlQueryStr, PrepareSql.GetDynamicSearchParameters, null, CommandType.Text);
                         var lstoperation = lstTodayusers.ToList();
@@ -495,7 +495,7 @@ namespace VELBEZA.CPOS.BAL.Common
                 }
                 else
                 {
-                    if (type == 101)
+                    if (type == (int)CPOSEnum.Todayusers)
                     {
                         var lstTodayusers = await SqlQueryToListAsync<Todayusers>(sqlQuery.ReportQuery, PrepareSql.GetDynamicSearchParameters, null, sqlQuery.CMDType);
                         var lstoperation = lstTodayusers.ToList();
@@ -690,7 +690,7 @@ namespace VELBEZA.CPOS.BAL.Common
             switch (filterData.masterDataEnum)
             {
 
-                case MasterDataEnum.StoreName:
+                case MasterDataEnum.StoreMaster:
                     {
 
                         parameters.Add("@Status", "StoreMaster");

@@ -22,7 +22,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
             {
                 switch (odooSyncModel.Type)
                 {
-                    case OdooSyncType.Store:
+                    case OdooSyncType.StoreDetail:
                         var storeData = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooStoreDetailVM deserializeData = JsonConvert.DeserializeObject<OdooStoreDetailVM>(storeData);
                         var id = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooCustomer", OdooStoreSyncData(deserializeData), null, CommandType.StoredProcedure);
@@ -33,7 +33,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
                         else
                             response.message = "Store has been saved successfully.";
                         break;
-                    case OdooSyncType.Medicine:
+                    case OdooSyncType.MedicineMaster:
                         var medicineData = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooMedicineMasterVM deserializeMedicineData = JsonConvert.DeserializeObject<OdooMedicineMasterVM>(medicineData);
                         var mid = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooMedicine", OdooMedicineSyncData(deserializeMedicineData), null, CommandType.StoredProcedure);
@@ -44,7 +44,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
                         else
                             response.message = "Medicine has been saved successfully.";
                         break;
-                    case OdooSyncType.SalesInvoice:
+                    case OdooSyncType.SalesInvoiceHeader:
                         var salesInvoiceData = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooSalesInvoiceHeaderVM deserializeSalesInvoiceData = JsonConvert.DeserializeObject<OdooSalesInvoiceHeaderVM>(salesInvoiceData);
                         var hid = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooSalesInvoiceHeader", OdooSalesInvoiceHeaderSyncData(deserializeSalesInvoiceData), null, CommandType.StoredProcedure);
@@ -90,7 +90,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
                         else
                             response.message = "Store Invoice has been saved successfully.";
                         break;
-                    case OdooSyncType.SalesInvoice_New:
+                    case OdooSyncType.SalesInvoiceHeaderNew:
                         var converted_data = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooSalesInvoiceHeaderNewVM salesInvoiceNewData = JsonConvert.DeserializeObject<OdooSalesInvoiceHeaderNewVM>(converted_data);
                         var hidn = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooSalesInvoiceNewHeader", OdooSalesInvoiceHeaderNewSyncData(salesInvoiceNewData), null, CommandType.StoredProcedure);
@@ -178,7 +178,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
                             response.message = "POStatus has been saved successfully.";
                         response.Data = true;
                         break;
-                    case OdooSyncType.StoreProductMapping:
+                    case OdooSyncType.StoreWiseProductMapping:
                         var storeProductMappingData = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooStoreProductMappingVM deserializeStoreProductMappingData = JsonConvert.DeserializeObject<OdooStoreProductMappingVM>(storeProductMappingData);
                         var spid = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooStoreWiseProductMapping", OdooStoreProductMappingSyncData(deserializeStoreProductMappingData), null, CommandType.StoredProcedure);
@@ -211,7 +211,7 @@ namespace VELBEZA.CPOS.BAL.OdooSync
                         else
                             response.message = "Product wise rate master has been saved successfully.";
                         break;
-                    case OdooSyncType.RemoveStoreProductMapping:
+                    case OdooSyncType.RemoveStoreWiseProductMapping:
                         var removeStoreProductMappingData = JsonConvert.SerializeObject(odooSyncModel.Data);
                         OdooStoreProductMappingVM deserializeRemoveStoreProductMappingData = JsonConvert.DeserializeObject<OdooStoreProductMappingVM>(removeStoreProductMappingData);
                         var rid = await ExecuteScalarQueryAsync<int>("USP_Sync_OdooRemoveStoreWiseProductMapping", OdooRemoveStoreProductMappingSyncData(deserializeRemoveStoreProductMappingData), null, CommandType.StoredProcedure);

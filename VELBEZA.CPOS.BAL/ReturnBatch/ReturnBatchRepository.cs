@@ -204,7 +204,7 @@ namespace VELBEZA.CPOS.BAL.ReturnBatch
                     return response;
                 var storeDetail = reader.Read<StoreCodeWiseAllData>().ToList();
                 List<object> headerMappingDetail = new List<object>();
-                if (headerDetail.Type != ReturnBatchType.ByStore)
+                if (headerDetail.Type != ReturnBatchType.Store)
                 {
                     headerMappingDetail = reader.Read<object>().ToList();
                 }
@@ -212,7 +212,7 @@ namespace VELBEZA.CPOS.BAL.ReturnBatch
                 var batchList = reader.Read<object>().ToList();
                 returnBatchHeaderDetail.ReturnHeader = headerDetail;
                 returnBatchHeaderDetail.StoreDetails = storeDetail;
-                if (headerDetail.Type != ReturnBatchType.ByStore)
+                if (headerDetail.Type != ReturnBatchType.Store)
                 {
                     returnBatchHeaderDetail.ReturnHeaderMapping = headerMappingDetail;
                 }

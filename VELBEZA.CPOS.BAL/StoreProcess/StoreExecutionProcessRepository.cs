@@ -1260,33 +1260,33 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
 
                 string status = string.Empty;
                 int TabId = 0;
-                if (disapproveProcess.TabDetails == StoreExecutionRights.InfrastructureRights)
+                if (disapproveProcess.TabDetails == StoreExecutionRights.InfrastructureDetails)
                 {
                     status = "DisapproveInfrastructure";
                     TabId = 1;
 
                 }
-                else if (disapproveProcess.TabDetails == StoreExecutionRights.BrandingRights)
+                else if (disapproveProcess.TabDetails == StoreExecutionRights.BrandingDetails)
                 {
                     status = "DisapproveBranding";
                     TabId = 2;
                 }
-                else if (disapproveProcess.TabDetails == StoreExecutionRights.FinalizationRights)
+                else if (disapproveProcess.TabDetails == StoreExecutionRights.FinalisationDetails)
                 {
                     status = "DisapproveFinalisation";
                     TabId = 3;
                 }
-                else if (disapproveProcess.TabDetails == StoreExecutionRights.AccountRights)
+                else if (disapproveProcess.TabDetails == StoreExecutionRights.AccountDetails)
                 {
                     status = "DisapproveAccount";
                     TabId = 4;
                 }
-                else if (disapproveProcess.TabDetails == StoreExecutionRights.DispatchRights)
+                else if (disapproveProcess.TabDetails == StoreExecutionRights.DispatchDetails)
                 {
                     status = "DisapproveDispatch";
                     TabId = 5;
                 }
-                else if (disapproveProcess.TabDetails == StoreExecutionRights.OpeningRights)
+                else if (disapproveProcess.TabDetails == StoreExecutionRights.OpeningDetails)
                 {
                     status = "DisapproveOpening";
                     TabId = 6;

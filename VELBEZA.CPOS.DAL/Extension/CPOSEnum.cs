@@ -44,7 +44,6 @@ namespace VELBEZA.CPOS.DAL.Extension
         Report_Demand_Vs_Supply = 55,
 
         Customer_Wise_Sales_Purchase_Summary = 71,
-        CustomerWiseSalesPurchaseSummary = Customer_Wise_Sales_Purchase_Summary,
 
         Report_Sales_Detail_Summary = 72,
 
@@ -75,8 +74,7 @@ namespace VELBEZA.CPOS.DAL.Extension
 
     public enum MasterDataEnum
     {
-        StoreMaster = 1,
-        StoreName = StoreMaster
+        StoreMaster = 1
     }
 
     public enum POStatus

@@ -31,12 +31,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         OpeningDetails = 10,
         PersionDetails = 11,
         AccountDetails = 12,
-        DispatchDetails = 13,
-        InfrastructureRights = InfrastructureDetails,
-        BrandingRights = BrandingDetails,
-        FinalizationRights = FinalisationDetails,
-        AccountRights = AccountDetails,
-        DispatchRights = DispatchDetails,
-        OpeningRights = OpeningDetails
+        DispatchDetails = 13
     }
 }

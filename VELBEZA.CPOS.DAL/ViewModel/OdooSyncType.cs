@@ -15,12 +15,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         StoreAddressMaster = 6,
         ProductWiseRateMaster = 7,
         RemoveStoreWiseProductMapping = 8,
-        SalesInvoiceHeaderNew = 9,
-        Store = StoreDetail,
-        Medicine = MedicineMaster,
-        SalesInvoice = SalesInvoiceHeader,
-        SalesInvoice_New = SalesInvoiceHeaderNew,
-        StoreProductMapping = StoreWiseProductMapping,
-        RemoveStoreProductMapping = RemoveStoreWiseProductMapping
+        SalesInvoiceHeaderNew = 9
     }
 }

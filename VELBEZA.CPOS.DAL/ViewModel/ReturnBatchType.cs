@@ -5,7 +5,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
         All = 0,
         State = 1,
         City = 2,
-        Store = 3,
-        ByStore = Store
+        Store = 3
     }
 }
