@@ -88,7 +88,6 @@ namespace VELBEZA.CPOS.DAL.ViewModel
                 if(BookingDate != null && BookingTime != null)
                 {
                     TimeSpan startTime = TimeSpan.Parse(((DateTime)BookingTime).ToString("HH:mm"));
-                    var st = ((DateTime)BookingDate) + startTime; 
                     return ((DateTime)BookingDate) + startTime; 
                 }
                 else
