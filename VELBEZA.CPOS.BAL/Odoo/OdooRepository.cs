@@ -173,13 +173,13 @@ namespace VELBEZA.CPOS.BAL.Odoo
             return response;
         }
 
-        private DynamicParameters getUnitOfMeasure(PosUoMModel msd)
+        private DynamicParameters getUnitOfMeasure(PosUoMModel uom)
         {
             var param = new DynamicParameters();
-            param.Add("@Uom_ID", msd.Uom_ID);
-            param.Add("@Uom_Name", msd.Uom_Name);
-            param.Add("@Uom_Code", msd.Uom_Code);
-            param.Add("@Uom_ErpId", msd.Uom_ErpId);
+            param.Add("@Uom_ID", uom.Uom_ID);
+            param.Add("@Uom_Name", uom.Uom_Name);
+            param.Add("@Uom_Code", uom.Uom_Code);
+            param.Add("@Uom_ErpId", uom.Uom_ErpId);
 
             return param;
         }
@@ -203,19 +203,19 @@ namespace VELBEZA.CPOS.BAL.Odoo
             return response;
         }
 
-        private DynamicParameters getStoreType(PosStoreTypeMaster msd)
+        private DynamicParameters getStoreType(PosStoreTypeMaster storeType)
         {
             var param = new DynamicParameters();
-            param.Add("@Id", msd.Id);
-            param.Add("@StoreType", msd.StoreType);
-            param.Add("@IsActive", msd.IsActive);
-            param.Add("@SignUpFees", msd.SignUpFees);
-            param.Add("@SofwareFees", msd.SofwareFees);
-            param.Add("@Intial", msd.Intial);
-            param.Add("@DlMendatory", msd.DlMendatory);
-            param.Add("@StoreArea", msd.StoreArea);
-            param.Add("@FirstStock", msd.FirstStock);
-            param.Add("@stm_ErpId", msd.stm_ErpId);
+            param.Add("@Id", storeType.Id);
+            param.Add("@StoreType", storeType.StoreType);
+            param.Add("@IsActive", storeType.IsActive);
+            param.Add("@SignUpFees", storeType.SignUpFees);
+            param.Add("@SofwareFees", storeType.SofwareFees);
+            param.Add("@Intial", storeType.Intial);
+            param.Add("@DlMendatory", storeType.DlMendatory);
+            param.Add("@StoreArea", storeType.StoreArea);
+            param.Add("@FirstStock", storeType.FirstStock);
+            param.Add("@stm_ErpId", storeType.stm_ErpId);
 
             return param;
         }

@@ -682,13 +682,11 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                  List<StockOutDetail_POS> detail = await _objContext.Database.SqlQuery<StockOutDetail_POS>("Select * from StockOutDetail_POS Where cStod_cStoh_Key in (SELECT cStoh_Key FROM StockOutHeader_POS WHERE cStoh_To=@StoreCode and cStoh_Status='Pending')",
                     new SqlParameter("@StoreCode", storeCode)).ToListAsync();
 
-                    var abc = header.Select(soHeader => new
+                return header.Select(soHeader => new
                     {
                         Header = soHeader,
                         Details = detail.Where(soDetail => soDetail.cStod_cStoh_Key == soHeader.cStoh_Key).ToList()
                     });
-
-                return abc;
             }
             catch (Exception ex)
             {

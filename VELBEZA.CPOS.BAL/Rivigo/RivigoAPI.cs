@@ -245,8 +245,7 @@ namespace VELBEZA.CPOS.BAL.Rivigo
             get
             {
                 var textBytes = System.Text.Encoding.UTF8.GetBytes($"{UserId.ToString()}:{SecreatKey.ToString()}");
-                string uIdScTKAsBase64 = System.Convert.ToBase64String(textBytes);
-                return uIdScTKAsBase64;
+                return System.Convert.ToBase64String(textBytes);
             }
         }
     }
