@@ -21,8 +21,7 @@ namespace VELBEZA.CPOS.BAL.ProductmovementReport
 
         public async Task<Ethics.HelperModules.CommonClass.ApiResponse> GetfilterData<T>(ProductmovementFilter productmovementFilter, string Sp_Status = "",string spNameS="") where T : class
         {
-            var dynamicParameters = new DynamicParameters();
-            dynamicParameters = productmovementFilter.ToDapperParameters();
+            var dynamicParameters = productmovementFilter.ToDapperParameters();
             if (!string.IsNullOrWhiteSpace(Sp_Status))
             {
                 dynamicParameters.Add("@Sp_Status", Sp_Status);

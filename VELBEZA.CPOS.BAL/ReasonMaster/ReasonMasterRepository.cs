@@ -32,14 +32,12 @@ namespace VELBEZA.CPOS.BAL.ReasonMaster
                 {
                     if (reasonModel.Reason_Id > 0)
                     {
-                        var param_GeTAC = new DynamicParameters();
-                        param_GeTAC = reasonModel.ToDapperParameters();
-                        param_GeTAC.Add("@Sp_Status", "GetReasonHeader");
-                        Header = await this.FirstOrDefaultQueryAsync<ReasonModel>(spName, param_GeTAC, commandType: CommandType.StoredProcedure);
+                        var param_GetReason = reasonModel.ToDapperParameters();
+                        param_GetReason.Add("@Sp_Status", "GetReasonHeader");
+                        Header = await this.FirstOrDefaultQueryAsync<ReasonModel>(spName, param_GetReason, commandType: CommandType.StoredProcedure);
                     }
 
-                    var param = new DynamicParameters();
-                    param = reasonModel.ToDapperParameters();
+                    var param = reasonModel.ToDapperParameters();
                     param.Add("@SP_STATUS", "SaveUpdateReasonMaster");
                     param.Add("@UserID", UserId);
                     response.Data = await ExecuteScalarQueryAsync<long>(spName, param, null, commandType: CommandType.StoredProcedure);

@@ -37,8 +37,7 @@ namespace VELBEZA.CPOS.BAL.TermsAndConditionsMaster
                         var param_GeTAC = new DynamicParameters();
                         param_GeTAC.Add("@TermsAndConditions_Id", termsAndConditionsmodel.TermsAndConditions_Id);
                         param_GeTAC.Add("@Sp_Status", "GetTermsAndConditionsHeader");
-                        var Header1 = await FirstOrDefaultQueryAsync<TermsAndConditionsModel>(spName, param_GeTAC, commandType: CommandType.StoredProcedure);
-                        Header = Header1;
+                        Header = await FirstOrDefaultQueryAsync<TermsAndConditionsModel>(spName, param_GeTAC, commandType: CommandType.StoredProcedure);
                         var param_GeSM = new DynamicParameters();
                         param_GeSM.Add("@TermsAndConditions_Id", termsAndConditionsmodel.TermsAndConditions_Id);
                         param_GeSM.Add("@Sp_Status", "GetSchemeMapping");
@@ -51,7 +50,6 @@ namespace VELBEZA.CPOS.BAL.TermsAndConditionsMaster
                     }
                     var param = new DynamicParameters();
                     this.SetTransaction = Transaction.TransactionScoped;
-                    param = new DynamicParameters();
                     param.Add("@SP_STATUS", "SaveUpdateTermsAndConditionsMaster");
                     param.Add("@UserID", UserId);
                     param.Add("@TermsAndConditions_Id", termsAndConditionsmodel.TermsAndConditions_Id);
