@@ -15,13 +15,11 @@ namespace VELBEZA.CPOS.BAL.BillScheme
     public class BillSchemeRepository : CPOSCommon, IBillSchemeRepository, IDisposable
     {
         private readonly CPOSEntities _objContext;
-        SqlParameter para = null;
         #region Constructors
         public BillSchemeRepository(CPOSEntities objContext)
         {
             this._objContext = objContext;
         }
-        System.IO.FileInfo fi = null;
         #endregion
 
         /// <summary>

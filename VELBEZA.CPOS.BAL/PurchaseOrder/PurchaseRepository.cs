@@ -31,7 +31,6 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
     public class PurchaseRepository : CPOSCommon, IPurchaseRepository, IDisposable
     {
         private readonly CPOSEntities _objContext;
-        private object PrDetails;
 
         public PurchaseRepository(CPOSEntities objContext)
         {

@@ -13,8 +13,6 @@ namespace VELBEZA.CPOS.BAL.ReportRequestDetail
 {
     public class ReportRequestDetailRepository : CPOSDapperCommon, VELBEZA.CPOS.BAL.Common.IRepository<DAL.ViewModel.ReportRequestDetailModel>
     {
-        private readonly CPOSEntities _objContext;
-        SqlParameter para = null; FileInfo fi = null;
         string spName = "USP_ReportRequestDetail";
         int UserId = 0;
         public ReportRequestDetailRepository(int _UserId)

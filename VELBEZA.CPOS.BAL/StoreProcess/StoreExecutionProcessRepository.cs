@@ -697,7 +697,6 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
         {
             try
             {
-                int version = 0;
                 Storestaus ObjStorestausOld = new Storestaus();
                 if (objstorestatus.storeid > 0)//old log
                 {
@@ -705,7 +704,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 }
                 int id = await ExecuteScalarQueryAsync<int>(sp_Name, GetStoreStatusPara("SaveStoreStatus", objstorestatus), false, CommandType.StoredProcedure);
                 
-                ApiResponse personalDetails = await UOW.StoreDocumentProcess.GetPersonalDetails(objstorestatus.storeid.GetValueOrDefault(), version = 0);
+                ApiResponse personalDetails = await UOW.StoreDocumentProcess.GetPersonalDetails(objstorestatus.storeid.GetValueOrDefault(), version: 0);
                 response.Data = personalDetails;
 
                 if (objstorestatus.storeid > 0)//new log

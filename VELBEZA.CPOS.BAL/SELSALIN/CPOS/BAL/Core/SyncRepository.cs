@@ -31,12 +31,12 @@ namespace SELSALIN.CPOS.BAL.Core
             response = new ApiResponse();
         }
         protected ApiResponse response;
-        protected string spName = string.Empty;
+        protected string procedureName = string.Empty;
         protected string searchSp = string.Empty;
 
         public SyncRepository(string _spName, string _searchSp = "", bool _isAnonymus = false)
         {
-            spName = _spName;
+            procedureName = _spName;
             searchSp = _searchSp;
             IsAnonymus = _isAnonymus;
             response = new ApiResponse
