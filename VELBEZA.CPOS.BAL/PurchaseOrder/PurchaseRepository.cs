@@ -433,7 +433,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                             var entity = _objContext.PoHeaders.Where(x => x.Po_Store_Code == poHeader.Po_Store_Code && x.Po_Key == poHeader.Po_Key && x.Po_No == poHeader.Po_No).SingleOrDefault();
                             if (entity != null)
                             {
-                                if (entity.StatusMarkAs != 1)
+                                if (entity.StatusMarkAs != (int)POStatus.Approved)
                                 {
                                     po_id = entity.Id;
                                     IQueryable<PoItemDetail> details_Q = _objContext.PoItemDetails.Where(z => z.PI_PO_ID == entity.Id);
@@ -493,7 +493,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrder
                             }
                             else
                             {
-                                if (entity.StatusMarkAs != 1)
+                                if (entity.StatusMarkAs != (int)POStatus.Approved)
                                 {
                                     var t = details.Where(x => x.Pi_PoKey == poHeader.Po_Key).ToList();
                                     t.ForEach(w => w.PI_PO_ID = po_id);

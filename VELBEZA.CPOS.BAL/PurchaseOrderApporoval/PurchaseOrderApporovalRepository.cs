@@ -1,4 +1,5 @@
 using VELBEZA.CPOS.BAL.Configuration;
+using VELBEZA.CPOS.DAL.Extension;
 using VELBEZA.CPOS.DAL.ViewModel;
 using Dapper;
 using Ethics.HelperModules.DataContext;
@@ -19,8 +20,6 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrderApporoval
         {
             try
             {
-                ValidatePurchaseOrder validate = new ValidatePurchaseOrder();
-
                 SetTransaction = Transaction.Read;
                 DynamicParameters PoStatusUpdateparam = new DynamicParameters();
                 PoStatusUpdateparam.Add("@SP_Status", "PoStatusUpdateInDraftTable");
@@ -32,7 +31,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrderApporoval
                 if (PollStatus > 0)
                 {
                     await PoCRUD(obj.PO_Id, "DeletePoDraftMapping");
-                    int pokey    ;
+                    int pokey;
                     foreach (var item in obj.POdetails)
                     {
                         if (string.IsNullOrEmpty(item.behalfofMedicine))
@@ -52,7 +51,7 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrderApporoval
                             await SevePOdetails("SeveWhMapping", 0, obj.PO_Id, item.PO_ItemId, item.PO_ItemCode, 0, item.bilaspurqty, "", 2);
                         }
                     }
-                    if (obj.PO_status == 1)
+                    if (obj.PO_status == (int)POStatus.Approved)
                     {
                         if (obj.POdetails.Where(t => t.suratQty > 0).Count() > 0)
                         {

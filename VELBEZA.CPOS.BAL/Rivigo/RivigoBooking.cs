@@ -12,7 +12,7 @@ namespace VELBEZA.CPOS.BAL.Rivigo
 {
     public class RivigoBooking : RivigoAPI, IRivigoBooking
     {
-        #region sckSqlSpQuery       
+        #region SqlSpQuery
         string sqlRivigoSP = "EXEC SP_RIVIGO_BOOKING @SP_STATUS,@RB_INV_NO_LIST,@RB_BOOKING_ID,@RB_BOOKING_DATE,@RB_CNOTE_ID,@RB_CREATED_BY,@RBB_BAR_CODE,@RBD_SR_NO,@RBD_LENGTH,@RBD_BREADTH,@RBD_HEIGHT,@RBD_NO_OF_BOX";
         #endregion
 
