@@ -403,38 +403,38 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
             return param;
         }
 
-        private DynamicParameters GetStoreDocumentStatusPara(string SP_STATUS, StoreDocumentStatus ObjStoreOpeningDetails)
+        private DynamicParameters GetStoreDocumentStatusPara(string SP_STATUS, StoreDocumentStatus objStoreDocumentStatus)
         {
             var param = new DynamicParameters();
             param.Add("@SP_STATUS", SP_STATUS);
-            param.Add("@Store_Id", ObjStoreOpeningDetails.Refid);
-            param.Add("@DocumentId", ObjStoreOpeningDetails.Id);
-            param.Add("@DOCSTATUS", ObjStoreOpeningDetails.DocumentStatus);
-            param.Add("@DOCCOMMENT", ObjStoreOpeningDetails.DocumentComment);
+            param.Add("@Store_Id", objStoreDocumentStatus.Refid);
+            param.Add("@DocumentId", objStoreDocumentStatus.Id);
+            param.Add("@DOCSTATUS", objStoreDocumentStatus.DocumentStatus);
+            param.Add("@DOCCOMMENT", objStoreDocumentStatus.DocumentComment);
             param.Add("@UserId", UserId);
-            param.Add("@DocumentMasterAllId", ObjStoreOpeningDetails.Documentmasterid);
-            param.Add("@ColorPreApplied", ObjStoreOpeningDetails.IsColorPreApplied != null && ObjStoreOpeningDetails.IsColorPreApplied.ToLower() == "yes" ? 1 : 0);
-            param.Add("@FurniturePreApplied", ObjStoreOpeningDetails.IsFurniturePreApplied != null && ObjStoreOpeningDetails.IsFurniturePreApplied.ToLower() == "yes" ? 1 : 0);
-            param.Add("@CompletionDate", ObjStoreOpeningDetails.CompletionDate);
-            param.Add("@IsApproveInfrastructure", ObjStoreOpeningDetails.IsApproveInfrastructure);
+            param.Add("@DocumentMasterAllId", objStoreDocumentStatus.Documentmasterid);
+            param.Add("@ColorPreApplied", objStoreDocumentStatus.IsColorPreApplied != null && objStoreDocumentStatus.IsColorPreApplied.ToLower() == "yes" ? 1 : 0);
+            param.Add("@FurniturePreApplied", objStoreDocumentStatus.IsFurniturePreApplied != null && objStoreDocumentStatus.IsFurniturePreApplied.ToLower() == "yes" ? 1 : 0);
+            param.Add("@CompletionDate", objStoreDocumentStatus.CompletionDate);
+            param.Add("@IsApproveInfrastructure", objStoreDocumentStatus.IsApproveInfrastructure);
             return param;
         }
-        private DynamicParameters GetStoreStatusPara(string SP_STATUS, Storestaus ObjStoreOpeningDetails)
+        private DynamicParameters GetStoreStatusPara(string SP_STATUS, Storestaus objstorestatus)
         {
             var param = new DynamicParameters();
             param.Add("@SP_STATUS", SP_STATUS);
-            param.Add("@Store_Id", ObjStoreOpeningDetails.storeid);
-            param.Add("@Status", ObjStoreOpeningDetails.Status);
+            param.Add("@Store_Id", objstorestatus.storeid);
+            param.Add("@Status", objstorestatus.Status);
             param.Add("@UserId", UserId);
-            param.Add("@personName", ObjStoreOpeningDetails.storepersonname);
+            param.Add("@personName", objstorestatus.storepersonname);
             return param;
         }
-        private DynamicParameters GetFirmStatusPara(string SP_STATUS, FirmDetails ObjStoreOpeningDetails)
+        private DynamicParameters GetFirmStatusPara(string SP_STATUS, FirmDetails objFirmDetails)
         {
             var param = new DynamicParameters();
             param.Add("@SP_STATUS", SP_STATUS);
-            param.Add("@Store_Id", ObjStoreOpeningDetails.Store_Id);
-            param.Add("@CanChangeFirmName", ObjStoreOpeningDetails.CanChangeFirmName);
+            param.Add("@Store_Id", objFirmDetails.Store_Id);
+            param.Add("@CanChangeFirmName", objFirmDetails.CanChangeFirmName);
             param.Add("@UserId", UserId);
 
             return param;
@@ -1315,11 +1315,11 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
             return response;
         }
 
-        public async Task<ApiResponse> UpdateFirmNameFlag(FirmDetails objstorestatus)
+        public async Task<ApiResponse> UpdateFirmNameFlag(FirmDetails objFirmDetails)
         {
             try
             {
-                int id = await ExecuteScalarQueryAsync<int>(sp_Name, GetFirmStatusPara("UpdateStoreNameChangeFlag", objstorestatus), false, CommandType.StoredProcedure);
+                int id = await ExecuteScalarQueryAsync<int>(sp_Name, GetFirmStatusPara("UpdateStoreNameChangeFlag", objFirmDetails), false, CommandType.StoredProcedure);
                 response.Data = id;
             }
             catch (ArgumentException ex)
