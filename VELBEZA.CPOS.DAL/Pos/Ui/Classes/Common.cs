@@ -93,15 +93,15 @@ namespace Pos.Ui.Classes
                 byte[] plainText = System.Convert.FromBase64String(text);
                 byte[] sekBytes = System.Convert.FromBase64String(sek);
 
-                AesManaged tdes = new AesManaged();
-                tdes.KeySize = 256;
-                tdes.BlockSize = 128;
-                tdes.Key = sekBytes;
-                tdes.Mode = CipherMode.ECB;
-                tdes.Padding = PaddingMode.PKCS7;
-                ICryptoTransform crypt = tdes.CreateEncryptor();
+                AesManaged aes = new AesManaged();
+                aes.KeySize = 256;
+                aes.BlockSize = 128;
+                aes.Key = sekBytes;
+                aes.Mode = CipherMode.ECB;
+                aes.Padding = PaddingMode.PKCS7;
+                ICryptoTransform crypt = aes.CreateEncryptor();
                 byte[] ciphertext = crypt.TransformFinalBlock(plainText, 0, plainText.Length);
-                tdes.Clear();
+                aes.Clear();
                 var encryptedText = System.Convert.ToBase64String(ciphertext);
                 return encryptedText;
             }
@@ -118,16 +118,16 @@ namespace Pos.Ui.Classes
                 byte[] encryptedData = System.Convert.FromBase64String(encryptedText);
                 byte[] sekBytes = key;
 
-                AesManaged tdes = new AesManaged();
-                tdes.KeySize = 256;
-                tdes.BlockSize = 128;
-                tdes.Key = sekBytes;
+                AesManaged aes = new AesManaged();
+                aes.KeySize = 256;
+                aes.BlockSize = 128;
+                aes.Key = sekBytes;
 
-                tdes.Mode = CipherMode.ECB;
-                tdes.Padding = PaddingMode.PKCS7;
-                ICryptoTransform crypt = tdes.CreateDecryptor();
+                aes.Mode = CipherMode.ECB;
+                aes.Padding = PaddingMode.PKCS7;
+                ICryptoTransform crypt = aes.CreateDecryptor();
                 byte[] ciphertext = crypt.TransformFinalBlock(encryptedData, 0, encryptedData.Length);
-                tdes.Clear();
+                aes.Clear();
                 var plainText = System.Convert.ToBase64String(ciphertext);
                 return plainText;
             }
