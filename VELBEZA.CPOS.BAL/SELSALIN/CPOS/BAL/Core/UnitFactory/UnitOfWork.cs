@@ -58,29 +58,29 @@ namespace SELSALIN.CPOS.BAL.Core.UnitFactory
             }
         }
 
-        SaveDocumentRepository _vd;
+        SaveDocumentRepository _document;
         public SaveDocumentRepository Document
         {
             get
             {
-                if (_vd == null)
+                if (_document == null)
                 {
-                    _vd = new SaveDocumentRepository(this);
+                    _document = new SaveDocumentRepository(this);
                 }
-                return _vd;
+                return _document;
             }
         }
 
-        EInvoiceRepository _eir;
+        EInvoiceRepository _eInvoiceRepository;
         public EInvoiceRepository EInvoiceRepository
         {
             get
             {
-                if (_eir == null)
+                if (_eInvoiceRepository == null)
                 {
-                    _eir = new EInvoiceRepository(this);
+                    _eInvoiceRepository = new EInvoiceRepository(this);
                 }
-                return _eir;
+                return _eInvoiceRepository;
             }
         }
         DocumentLibraryRepository _documentlibrary;
@@ -526,10 +526,10 @@ namespace SELSALIN.CPOS.BAL.Core.UnitFactory
                 _medicineDapperRepository = null;
             }
 
-            if (_vd != null)
+            if (_document != null)
             {
-                _vd.Dispose();
-                _vd = null;
+                _document.Dispose();
+                _document = null;
             }
             if (_emailSms != null)
             {
