@@ -308,7 +308,7 @@ namespace VELBEZA.CPOS.BAL.BA
                         {
                             if ((Convert.ToInt32(spResponse.statusCode) == Convert.ToInt32(HttpStatusCode.OK)) && (spResponse.status.ToUpper() == "success".ToUpper()))
                             {
-                                genOTP = otp.ToString();
+                                genOTP = otp;
                             }
                         }
                     }

@@ -58,18 +58,18 @@ namespace VELBEZA.CPOS.BAL.PurchaseOrderApporoval
                             pokey = await PoCRUD(obj.PO_Id, "InsertInPoheder", 1);
                             foreach (var item in obj.POdetails.Where(t => t.suratQty > 0))
                             {
-                                await SevePOdetails("SevePOdetails", Convert.ToInt32(pokey), obj.PO_Id, item.PO_ItemId, item.PO_ItemCode, item.suratWHQty, item.suratQty, item.behalfofMedicine, 0);
+                                await SevePOdetails("SevePOdetails", pokey, obj.PO_Id, item.PO_ItemId, item.PO_ItemCode, item.suratWHQty, item.suratQty, item.behalfofMedicine, 0);
                             }
-                            await PoCRUD(Convert.ToInt32(pokey), "UpdatePohederTotal");
+                            await PoCRUD(pokey, "UpdatePohederTotal");
                         }
                         if (obj.POdetails.Where(t => t.bilaspurqty > 0).Count() > 0)
                         {
                             pokey = await PoCRUD(obj.PO_Id, "InsertInPoheder", 2);
                             foreach (var item in obj.POdetails.Where(t => t.bilaspurqty > 0))
                             {
-                                await SevePOdetails("SevePOdetails", Convert.ToInt32(pokey), obj.PO_Id, item.PO_ItemId, item.PO_ItemCode, item.bilaspurWHqty, item.bilaspurqty, item.behalfofMedicine, 0);
+                                await SevePOdetails("SevePOdetails", pokey, obj.PO_Id, item.PO_ItemId, item.PO_ItemCode, item.bilaspurWHqty, item.bilaspurqty, item.behalfofMedicine, 0);
                             }
-                            await PoCRUD(Convert.ToInt32(pokey), "UpdatePohederTotal");
+                            await PoCRUD(pokey, "UpdatePohederTotal");
                         }
                     }
                     SetTransaction = Transaction.Commit;
