@@ -27,7 +27,7 @@ namespace VELBEZA.CPOS.BAL.Catagory
             try
             {
                 var catdata = (await SqlQueryToListAsync<Catagory>(sp_Name, CreateParameters("GetCatagory",new Catagory()), commandType: System.Data.CommandType.StoredProcedure)).ToList();
-                response.Data = catdata.ToList();
+                response.Data = catdata;
             }
             catch (ArgumentException ex)
             {
@@ -68,7 +68,7 @@ namespace VELBEZA.CPOS.BAL.Catagory
             try
             {
                 var productdata = (await SqlQueryToListAsync<CatagoryProducts>(sp_Name, CreateParametersD("GetCatawiseProducts",objcatfilter), commandType: System.Data.CommandType.StoredProcedure)).ToList();
-                response.Data = productdata.ToList();
+                response.Data = productdata;
             }
             catch (ArgumentException ex)
             {
@@ -86,7 +86,7 @@ namespace VELBEZA.CPOS.BAL.Catagory
             try
             {
                 var productdata = (await SqlQueryToListAsync<CatagoryProducts>(sp_Name, CreateParametersD("GetAllProducts", objcatfilter), commandType: System.Data.CommandType.StoredProcedure)).ToList();
-                response.Data = productdata.ToList();
+                response.Data = productdata;
             }
             catch (ArgumentException ex)
             {

@@ -848,7 +848,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 GridReader reader = await QueryMultiple("Usp_GetAll_Stores_City", param, CommandType.StoredProcedure);
                 var lstdata = reader.Read<object>().ToList();
                 var objradius = reader.Read<long>().FirstOrDefault();
-                response.Data = new { lstdata = lstdata.ToList(), objradius = objradius };
+                response.Data = new { lstdata = lstdata, objradius = objradius };
             }
             catch (ArgumentException ex)
             {
@@ -870,7 +870,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
 
                 GridReader reader = await QueryMultiple("USP_GET_ALL_STATE_CITY", param, CommandType.StoredProcedure);
                 var lststate = reader.Read<object>().ToList();
-                response.Data = new { lststate = lststate.ToList() };
+                response.Data = new { lststate = lststate };
             }
             catch (ArgumentException ex)
             {
@@ -892,7 +892,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
 
                 GridReader reader = await QueryMultiple("USP_GET_ALL_STATE_CITY", param, CommandType.StoredProcedure);
                 var lststate = reader.Read<object>().ToList();
-                response.Data = new { lststate = lststate.ToList() };
+                response.Data = new { lststate = lststate };
             }
             catch (ArgumentException ex)
             {
@@ -913,7 +913,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 param.Add("@sp_status", "AllCity");
                 GridReader reader = await QueryMultiple("USP_GET_ALL_STATE_CITY", param, CommandType.StoredProcedure);
                 var lstcity = reader.Read<object>().ToList();
-                response.Data = new { lstcity = lstcity.ToList() };
+                response.Data = new { lstcity = lstcity };
             }
             catch (ArgumentException ex)
             {
@@ -934,7 +934,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 param.Add("@stateid", stateId);
                 GridReader reader = await QueryMultiple("USP_GET_ALL_STATE_CITY", param, CommandType.StoredProcedure);
                 var lstcity = reader.Read<object>().ToList();
-                response.Data = new { lstcity = lstcity.ToList() };
+                response.Data = new { lstcity = lstcity };
             }
             catch (ArgumentException ex)
             {
@@ -954,7 +954,7 @@ namespace VELBEZA.CPOS.BAL.StoreProcess
                 param.Add("@stateid", stateId);
                 GridReader reader = await QueryMultiple("USP_GET_ALL_STATE_CITY", param, CommandType.StoredProcedure);
                 var lstcity = reader.Read<object>().ToList();
-                response.Data = new { lstcity = lstcity.ToList() };
+                response.Data = new { lstcity = lstcity };
             }
             catch (ArgumentException ex)
             {
