@@ -60,7 +60,7 @@ namespace VELBEZA.CPOS.BAL.Common
                 Bitmap orgImg = new Bitmap(img);
                 Bitmap rsImg = orgImg;
                 rsImg.SetResolution(80, 80);
-                img = (System.Drawing.Image)rsImg.GetThumbnailImage(width, height, null, IntPtr.Zero);
+                img = rsImg.GetThumbnailImage(width, height, null, IntPtr.Zero);
                 orgImg.Dispose();
             }
 
@@ -98,9 +98,9 @@ namespace VELBEZA.CPOS.BAL.Common
             throw new ArgumentOutOfRangeException(string.Format("'{0}' not supported", mimeType));
         }
 
-        public string getFileDirectory(string poId, string fileName, string docType, bool isDelete = false)
+        public string getFileDirectory(string refId, string fileName, string docType, bool isDelete = false)
         {
-            if (!string.IsNullOrEmpty(poId))
+            if (!string.IsNullOrEmpty(refId))
             {
                 var dirPath = AppDomain.CurrentDomain.BaseDirectory + @"Docs\" + docType.ToString();
                 DirectoryInfo dir = new DirectoryInfo(dirPath);
