@@ -6,8 +6,6 @@ using System;
 using System.Data.Entity;
 using System.Threading.Tasks;
 
-using System.Data.SqlClient;
-using System.IO;
 
 namespace VELBEZA.CPOS.BAL.ReportRequestDetail
 {
